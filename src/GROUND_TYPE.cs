@@ -1,0 +1,9 @@
+/// <summary>
+/// Stored as a byte in PlayerStatus, so the order of these values matters.
+/// </summary>
+public enum GROUND_TYPE
+{
+	NORMAL,
+	WOOD,
+	WOOD_COLLAPSE
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; attaching it adds nothing.
+/// </summary>
+public class TargetPositioning : MonoBehaviour {
+}

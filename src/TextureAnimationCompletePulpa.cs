@@ -1,0 +1,428 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays a sprite sheet as a state machine: optional held first frame, forward pass, held last
+/// frame, optional reverse pass, with alpha fades at the start and end of each cycle.
+/// </summary>
+public class TextureAnimationCompletePulpa : MonoBehaviour
+{
+	public int uvAnimationTileX = 4; //Here you can place the number of columns of your sheet
+	public int uvAnimationTileY = 4; //Here you can place the number of rows of your sheet
+	public int nbSpriteToIgnore;
+	public float animationLength = 1.0f; //Here you can place the time your animation will take to iterate all of the frames
+	public int loopCount;
+	public float clampFirstFrame; 
+	public float clampLastFrame;
+	public bool reverse;
+	
+	public float fadeBeginning;
+	public float fadeEnding;
+	
+	private Renderer mRenderer;
+	private float mFrameRate;
+	private Vector2 mSize; //Size of each frame
+	private float mCurrentTime;
+	private int mState;
+	private float mCurrentFadingTime;
+	
+	private enum ANIMATION_STATE
+	{
+		IDLE,
+		FIRST_FRAME,
+		ANIMATION, 
+		LAST_FRAME,
+		BACK_ANIMATION,
+		BACK_FIRST_FRAME,
+		ENDED
+	}
+	
+	void Start()
+	{
+		mRenderer = renderer;
+		if(mRenderer == null)
+		{
+			mRenderer = (Renderer)gameObject.GetComponentInChildren(typeof(Renderer)); 
+		}
+		// Seconds per frame over the frames actually used. Example: a 4x4 sheet, 2 ignored sprites
+		// and 1.4 s give 1.4 / 14 = 0.1 s per frame.
+		mFrameRate = animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore);
+		mSize = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
+		mState = (int)ANIMATION_STATE.IDLE;
+		
+		if(clampFirstFrame < 0)
+		{
+			clampFirstFrame = 0;
+		}
+		if(clampLastFrame < 0)
+		{
+			clampLastFrame = 0;
+		}
+		
+		if(fadeBeginning < 0)
+		{
+			fadeBeginning = 0;
+		}
+		
+		if(fadeEnding < 0)
+		{
+			fadeEnding = 0;
+		}
+		
+		// Total visible time of one cycle; each hold replaces one ordinary frame, so a frame
+		// duration is taken off each hold.
+		float length = animationLength;
+		if(clampFirstFrame > 0)
+		{
+			length += clampFirstFrame - mFrameRate;
+		}
+		
+		if(clampLastFrame > 0)
+		{
+			length += clampLastFrame - mFrameRate;
+		}
+		
+		// If both fades cannot fit in one cycle, each takes half of it. Example: a length of 1 s
+		// with fades of 0.8 s and 0.6 s gives 0.5 s each.
+		if(length < fadeBeginning + fadeEnding)
+		{
+			fadeBeginning = length / 2;
+			fadeEnding = length / 2;
+		}
+	}
+	
+	private void Update()
+	{
+		int index;
+		int col;
+		int row;
+		Vector2 offset;
+		switch(mState)
+		{
+		case (int)ANIMATION_STATE.IDLE:
+			index = 0;
+			col = 0;
+			row = 0;
+			// An offset of 0.75 on y puts the first frame in the top row only when the sheet has 4
+			// rows.
+			offset = new Vector2(0, 0.75f);
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			mCurrentTime = 0;
+			mCurrentFadingTime = 0;
+			
+			// Starts fully transparent so the opening fade-in does not flash.
+			if(fadeBeginning > 0)
+			{
+				Color col2 = Color.white;
+				col2.a = 0;
+				
+				mRenderer.material.SetColor("_Color", col2);
+			}
+			
+			if(clampFirstFrame > 0)
+			{
+				mState = (int)ANIMATION_STATE.FIRST_FRAME;
+			}
+			else
+			{
+				mState = (int)ANIMATION_STATE.ANIMATION;
+			}
+			break;
+		case (int)ANIMATION_STATE.FIRST_FRAME:
+			if(mCurrentFadingTime < fadeBeginning)
+			{
+				Color col2 = Color.white;
+				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
+				col2.a = val;
+				mCurrentFadingTime+= Time.deltaTime;
+				
+				mRenderer.material.SetColor("_Color", col2);
+			}
+			index = 0;
+			col = 0;
+			row = 0;
+			offset = new Vector2(0, 0.75f);
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			// The hold already includes one frame of the forward pass, so only the extra time is
+			// waited. The leftover is carried over so timing does not drift.
+			if(mCurrentTime >= clampFirstFrame - mFrameRate)
+			{
+				mCurrentTime-= (clampFirstFrame - mFrameRate);
+				mState = (int)ANIMATION_STATE.ANIMATION;
+			}
+			break;
+		case (int)ANIMATION_STATE.BACK_FIRST_FRAME:
+			// Alpha follows the time left in the hold, so the sprite fades as the reverse cycle
+			// closes.
+			float val4 = clampFirstFrame - mCurrentTime;
+			if(val4 < fadeBeginning)
+			{
+				Color col5 = Color.white;
+				float val5 = Mathf.Lerp(0, 1.0f, (val4 / fadeBeginning));
+				col5.a = val5;
+				mCurrentFadingTime+= Time.deltaTime;
+				
+				mRenderer.material.SetColor("_Color", col5);
+			}
+			index = 0;
+			col = 0;
+			row = 0;
+			offset = new Vector2(0, 0.75f);
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			if(mCurrentTime >= clampFirstFrame - mFrameRate)
+			{
+				// A loopCount of zero or less loops forever; a positive value counts completed
+				// cycles down to ENDED.
+				if(loopCount > 0)
+				{
+					loopCount--;
+					if(loopCount == 0)
+					{
+						mState = (int)ANIMATION_STATE.ENDED;
+						break;
+					}
+				}
+				
+				mCurrentTime-= (clampFirstFrame - mFrameRate);
+				mState = (int)ANIMATION_STATE.ANIMATION;
+			}
+			break;
+		case (int)ANIMATION_STATE.ANIMATION:
+			if(mCurrentFadingTime < fadeBeginning)
+			{
+				Color col2 = Color.white;
+				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
+				col2.a = val;
+				mCurrentFadingTime+= Time.deltaTime;
+				
+				mRenderer.material.SetColor("_Color", col2);
+			}
+			
+			// Clamped to the last used frame because one frame's worth of overshoot can push the
+			// index past the end.
+			index = (int)(mCurrentTime/mFrameRate);
+			
+			if(index >= uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore)
+			{
+				index = uvAnimationTileX * uvAnimationTileY -1 - nbSpriteToIgnore;
+			}
+			
+			col = index % uvAnimationTileX;
+			row = index / uvAnimationTileX;
+			
+			// Texture v runs upward, so row 0 sits at the top: the offset is 1 minus (row + 1)
+			// frame heights.
+			offset = new Vector2(col * mSize.x, 1.0f - (row + 1 ) * mSize.y);
+			if(offset.y < 0 )
+			{
+				offset.y = 0;
+			}
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			if(clampLastFrame > 0)
+			{
+				// Time left before the held last frame ends, used to fade out across the end of
+				// the pass and the hold.
+				float valTest = animationLength - mFrameRate - mCurrentTime + clampLastFrame;
+				if(valTest < fadeEnding)
+				{
+					Color col2 = Color.white;
+					float val = Mathf.Lerp(0, 1.0f, (valTest  / fadeEnding));
+					col2.a = val;
+					
+					mRenderer.material.SetColor("_Color", col2);
+					
+					// Resetting here lets the next fade-in start from zero.
+					mCurrentFadingTime = 0;
+				}
+				
+				if(mCurrentTime >= animationLength - mFrameRate)
+				{
+					mCurrentTime-= (animationLength - mFrameRate);
+					mState = (int)ANIMATION_STATE.LAST_FRAME;
+				}
+			}
+			else
+			{
+				float val2 = animationLength - mCurrentTime;
+				if(val2 < fadeEnding)
+				{
+					Color col2 = Color.white;
+					float val = Mathf.Lerp(0, 1.0f, (val2 / fadeEnding));
+					col2.a = val;
+					
+					mRenderer.material.SetColor("_Color", col2);
+					
+					mCurrentFadingTime = 0;
+				}
+				
+				if(mCurrentTime >= animationLength)
+				{
+					mCurrentTime-= animationLength;
+					mState = (int)ANIMATION_STATE.LAST_FRAME;
+				}
+			}
+			break;
+		case (int)ANIMATION_STATE.BACK_ANIMATION:
+			// Counting time backward from animationLength plays the frames in reverse order.
+			index = (int)((animationLength - mCurrentTime)/mFrameRate);
+			
+			if(index >= uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore)
+			{
+				index = uvAnimationTileX * uvAnimationTileY -1 - nbSpriteToIgnore;
+			}
+			
+			col = index % uvAnimationTileX;
+			row = index / uvAnimationTileX; 
+			
+			offset = new Vector2(col * mSize.x, 1.0f - (row + 1 ) * mSize.y);
+			if(offset.y < 0 )
+			{
+				offset.y = 0;
+			}
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			if(mCurrentFadingTime < fadeEnding)
+			{
+				Color col2 = Color.white;
+				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeEnding));
+				col2.a = val;
+				mCurrentFadingTime+= Time.deltaTime;
+				
+				mRenderer.material.SetColor("_Color", col2);
+			}
+			
+			if(clampFirstFrame > 0)
+			{
+				float valTest = animationLength - mFrameRate - mCurrentTime + clampFirstFrame;
+				if(valTest < fadeBeginning)
+				{
+					Color col2 = Color.white;
+					float val = Mathf.Lerp(0, 1.0f, (valTest  / fadeBeginning));
+					col2.a = val;
+					
+					mRenderer.material.SetColor("_Color", col2);
+					
+					mCurrentFadingTime = 0;
+				}
+				if(mCurrentTime >= animationLength - mFrameRate)
+				{
+					mCurrentTime-= (animationLength - mFrameRate);
+					mState = (int)ANIMATION_STATE.BACK_FIRST_FRAME;
+				}
+			}
+			else
+			{
+				float val2 = animationLength - mCurrentTime;
+				if(val2 < fadeBeginning)
+				{
+					Color col2 = Color.white;
+					float val = Mathf.Lerp(0, 1.0f, (val2 / fadeBeginning));
+					col2.a = val;
+					
+					mRenderer.material.SetColor("_Color", col2);
+					
+					mCurrentFadingTime = 0;
+				}
+				
+				if(mCurrentTime >= animationLength - mFrameRate)
+				{
+					if(loopCount > 0)
+					{
+						loopCount--;
+						if(loopCount == 0)
+						{
+							mState = (int)ANIMATION_STATE.ENDED;
+							break;
+						}
+					}
+					
+					if(mCurrentTime >= animationLength)
+					{
+						mCurrentTime-= animationLength;
+						mState = (int)ANIMATION_STATE.ANIMATION;
+					}
+				}
+			}
+			break;
+		case (int)ANIMATION_STATE.LAST_FRAME:
+			// The last used frame; ignored sprites are taken from the end of the sheet.
+			index = uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore - 1;
+			
+			col = index % uvAnimationTileX;
+			row = index / uvAnimationTileX; 
+			
+			offset = new Vector2(col * mSize.x, 1.0f - (row + 1 ) * mSize.y);
+			if(offset.y < 0 )
+			{
+				offset.y = 0;
+			}
+			mRenderer.material.SetTextureOffset ("_MainTex", offset);
+			
+			// In reverse, the hold fades back in after the forward fade-out. Otherwise it keeps
+			// fading out toward the end of the hold.
+			if(reverse)
+			{
+				if(mCurrentTime < fadeBeginning)
+				{
+					Color col2 = Color.white;
+					float val = Mathf.Lerp(0, 1.0f, (mCurrentTime / fadeBeginning));
+					col2.a = val;
+					
+					mRenderer.material.SetColor("_Color", col2);
+				}
+			}
+			else
+			{
+				float val = clampLastFrame - mCurrentTime;
+				if(val < fadeBeginning)
+				{
+					Color col2 = Color.white;
+					float val2 = Mathf.Lerp(0, 1.0f, (val / fadeBeginning));
+					col2.a = val2;
+					
+					mRenderer.material.SetColor("_Color", col2);
+				}
+			}
+			
+			if(mCurrentTime >= clampLastFrame)
+			{
+				if(reverse)
+				{
+					mState = (int)ANIMATION_STATE.BACK_ANIMATION;
+					mCurrentTime-= clampLastFrame;
+				}
+				else
+				{
+					if(loopCount > 0)
+					{
+						loopCount--;
+						if(loopCount == 0)
+						{
+							mState = (int)ANIMATION_STATE.ENDED;
+							break;
+						}
+					}
+					
+					// IDLE resets the timers and fade state, which starts the next cycle.
+					mState = (int)ANIMATION_STATE.IDLE;
+				}
+			}
+			break;
+		case (int)ANIMATION_STATE.ENDED:
+		{
+			// Kept invisible by alpha instead of disabling the renderer.
+			Color col2 = Color.white;
+			col2.a = 0;
+			
+			mRenderer.material.SetColor("_Color", col2);
+			break;
+		}
+		}
+		
+		// Advanced after the switch, so a state change applies to the next frame's time.
+		mCurrentTime += Time.deltaTime;
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class WoodZone : MonoBehaviour {
+	
+	public void OnTriggerEnter(Collider collider)
+	{		          
+        if (collider.CompareTag("Player"))
+        {
+            // Entering sets wood ground; leaving always sets normal, so overlapping zones reset it
+            // early.
+            PlayerStatus.Instance.mGroundType = (byte)GROUND_TYPE.WOOD;
+        }
+	}
+	
+	public void OnTriggerExit(Collider collider)
+	{
+        if (collider.CompareTag("Player"))
+        {
+            PlayerStatus.Instance.mGroundType = (byte)GROUND_TYPE.NORMAL;
+        }
+	}	
+}
