@@ -1,4 +1,5 @@
 using UnityEngine;
+using STATE = PlayerStatus.STATE;
 
 /// <summary>
 /// Drives the start-of-level and end-of-level message sequences through the MENUSTATE machine in

@@ -22,6 +22,32 @@ public class PlayerStatus : MonoBehaviour
 	const int MAKEJUMPSTATE0=13;
 	const int PAUSESTATE=14;
 	
+	public enum PlayerState
+	{
+		kPP_Idle=STARTSTATE,
+		kPP_Jump=MOVINGSTATE,
+		kPP_OtherJump=NORMALSTATE,
+		kPP_Win=INWATERSATE,
+		kPP_Dead=HITSTATE,
+		kPP_Hit=DEADSTATE,
+		kPP_EndGame=LEVELDONE,
+		kPP_CaughtByWind=BLOWSTATE,
+		kPP_NoHor=FLYSTATE,
+		kPP_HasJumped=BEGINJUMPSTATE0,
+		kPP_JumpAfterCaughtByWind=BEGINJUMPSTATE1,
+		kPP_WoodJump=ENDJUMPSTATE,
+		kPP_BigJump=MAKEJUMPSTATE1,
+		kPP_BigJumpReady=MAKEJUMPSTATE0
+	}
+	
+	public enum STATE
+	{
+		IDLE=STARTSTATE,
+		JUMPING=NORMALSTATE,
+		ENDING=LEVELDONE,
+		BLOWING=BLOWSTATE
+	}
+	
 	static private PlayerStatus mInstance;
 	static public PlayerStatus Instance
 	{
