@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: animation timing. Clips have a name and a length and move nothing.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -47,7 +48,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Behaviour, IEnumerable
 	{
 		public AnimationClip clip;
 		internal List<AnimationState> states = new List<AnimationState>();
@@ -75,6 +76,8 @@ namespace UnityEngine
 				return null;
 			}
 		}
+
+		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 
 		public bool isPlaying
 		{

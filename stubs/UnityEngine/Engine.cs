@@ -101,10 +101,22 @@ namespace UnityEngine
 			keysUp.Clear();
 			typed.Clear();
 			if (pendingLevel != null)
-				LoadLevel(pendingLevel.Value);
+			{
+				int next = pendingLevel.Value;
+				pendingLevel = null;
+				LoadLevel(next);
+			}
 		}
 
-		public static void ApplicationPause(bool pause) { Broadcast("OnApplicationPause", pause); }
+		// Going to the background silences every source, as a phone does; scripts restart
+		// what they want when the game comes back.
+		public static void ApplicationPause(bool pause)
+		{
+			if (pause)
+				foreach (AudioSource source in (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource)))
+					source.Stop();
+			Broadcast("OnApplicationPause", pause);
+		}
 
 		internal static List<GameObject> Scene() { return objects; }
 

@@ -34,9 +34,14 @@ namespace UnityEngine
 
 		internal void Advance(float deltaTime)
 		{
+			if (!isPlaying)
+				return;
 			mTime += deltaTime;
-			if (isPlaying && !loop && mTime >= clip.length)
-				isPlaying = false;
+			if (mTime >= clip.length)
+			{
+				isPlaying = loop;
+				mTime = loop ? mTime - clip.length : 0;
+			}
 		}
 	}
 
@@ -67,6 +72,12 @@ namespace UnityEngine
 		}
 
 		public void SetTexture(string propertyName, Texture2D texture) { textures[propertyName] = texture; }
+
+		public Texture2D GetTexture(string propertyName)
+		{
+			Texture2D texture;
+			return textures.TryGetValue(propertyName, out texture) ? texture : null;
+		}
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { scales[propertyName] = scale; }
 
@@ -118,13 +129,14 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit;
-		// Particles sent out by Emit(count) stay in sight for a second.
-		internal int burst;
 		float mBurstTime;
+
+		// Particles sent out by Emit(count) stay in sight for a second.
+		public int particleCount { get; private set; }
 
 		public void Emit(int count)
 		{
-			burst = count;
+			particleCount = count;
 			mBurstTime = 1;
 		}
 
@@ -132,7 +144,7 @@ namespace UnityEngine
 		{
 			mBurstTime -= deltaTime;
 			if (mBurstTime <= 0)
-				burst = 0;
+				particleCount = 0;
 		}
 	}
 
