@@ -106,6 +106,8 @@ static class Scenes
 		intro.AddComponent<TimedLaunch>();
 	}
 
+	// Scene 1: the main menu.
+
 	// Scene 65: the advert shown before the level selector.
 	static void Advert()
 	{
@@ -120,6 +122,8 @@ static class Scenes
 		Box(Make("Screen button", new Vector3(0, 0, 10)), new Vector3(20, 14, 1), "Button");
 	}
 
+	// Scene 2: the level selector.
+
 	// Scene 64: the ending, its closing animation and the credit roll.
 	static void Ending()
 	{
@@ -133,6 +137,8 @@ static class Scenes
 		conclusion.whiteScreenRenderer = Sprite(Make("White screen", new Vector3(0, 0, 5)), "white");
 		Loading();
 	}
+
+	// Scenes 3 to 62: the levels.
 
 	// Scene 66: a text field whose entries are listed below it.
 	static void TextLog()
