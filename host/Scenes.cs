@@ -1,6 +1,7 @@
 // The scenes the host builds in code, by the game's build indices, with the inspector values the
 // scripts need. Art and sound are blank placeholders: textures with a name and a size, sounds and
 // animation clips with a name and a length.
+using System.Collections.Generic;
 using UnityEngine;
 
 static class Scenes
@@ -11,6 +12,8 @@ static class Scenes
 		Engine.scenes[64] = Ending;
 		Engine.scenes[65] = Advert;
 		Engine.scenes[66] = TextLog;
+		for (int level = 3; level <= 62; level++)
+			Engine.scenes[level] = Level;
 		if (!Engine.resources.ContainsKey("cursor"))
 		{
 			GameObject cursor = Make("cursor", Vector3.zero);
@@ -138,7 +141,133 @@ static class Scenes
 		Loading();
 	}
 
-	// Scenes 3 to 62: the levels.
+	// Scenes 3 to 62: the levels. One course for every index: a field of ground over water, the
+	// items straight ahead of the player, the HUD and the pause menu on the camera.
+	static void Level()
+	{
+		GameObject camera = MainCamera(new Vector3(0, 5, -10));
+		camera.transform.rotation = Quaternion.Euler(20, 0, 0);
+
+		Box(Make("Ground", new Vector3(0, -0.5f, 15)), new Vector3(24, 1, 42), "Ground");
+		GameObject water = Make("Water", new Vector3(0, -2, 15));
+		Box(water, new Vector3(300, 10, 300), "Water", true).center = new Vector3(0, -5, 0);
+		water.AddComponent<DeadZone>();
+
+		var status = Make("Level", Vector3.zero).AddComponent<LevelStatus>();
+		status.maxItemCount = 3;
+		status.resetItemAfterDeath = true;
+		status.audioStart = Sound("level start");
+		for (int i = 1; i <= status.maxItemCount; i++)
+		{
+			GameObject item = Make("Item " + i, new Vector3(0, 1.5f, 10 * i));
+			item.tag = "Item";
+			Sprite(item, "item");
+			Box(item, new Vector3(1.5f, 3, 1.5f), null, true);
+			Source(item, Sound("item sound", 0.5f));
+			item.AddComponent<ItemCapture>();
+		}
+
+		GameObject player = Make("Player", Vector3.zero);
+		player.tag = "Player";
+		var clips = new List<(string, float)> { ("normal1", 0.3f), ("normal2", 0.3f), ("normal3", 0.3f), ("normal4", 0.3f) };
+		foreach (string kind in new[] { "salto1", "salto2", "vrilleg", "vrilled", "lateralg", "laterald", "death" })
+			for (int phase = 1; phase <= 4; phase++)
+				clips.Add((kind + phase, 0.3f));
+		foreach (string clip in new[] { "rollvg", "rollvd", "rollav", "rollar", "begin", "end", "final" })
+			clips.Add((clip, 1));
+		Clips(player, clips.ToArray());
+		Sprite(Make("Shadow", Vector3.zero, player), "shadow");
+		player.AddComponent<PlayerStatus>();
+		var controller = player.AddComponent<ControllerManager>();
+		controller.GetComponent<CharacterController>().center = new Vector3(0, 1, 0);
+		controller.gravity = new Vector3(0, 20, 0);
+		controller.cameraOffset = new Vector3(0, 5, -10);
+		controller.normalJump = new[] { Sound("jump 1", 0.3f), Sound("jump 2", 0.3f) };
+		controller.woodJump = new[] { Sound("wood jump 1", 0.3f), Sound("wood jump 2", 0.3f) };
+		controller.superJump = new[] { Sound("super jump 1", 0.5f), Sound("super jump 2", 0.5f) };
+		controller.fallingWoodJump = new[] { Sound("falling wood 1", 0.5f), Sound("falling wood 2", 0.5f) };
+		controller.audioEnd = Sound("level end", 2);
+		controller.windJump = Sound("wind", 1);
+
+		Effect<BulbaEffectManager>("Bulba effect", ("dust", 0.5f), ("superjump", 0.5f), ("mort", 1));
+		Effect<JumpEffectManager>("Jump effect", ("begin", 1), ("end", 1));
+		Effect<FallInWaterManager>("Plouf", ("plouf", 1.5f)).animationName = "plouf";
+		Effect<Ploufplus>("Plouf plus", ("ploufplus", 1.5f)).animationName = "ploufplus";
+		Effect<Splash>("Splash", ("splash", 1)).animationName = "splash";
+		Effect<Bang>("Bang", ("bang", 0.5f)).animationName = "bang";
+		Make("Start particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<StartParticles>();
+		Make("End particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<EndParticles>();
+		Make("Bang particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<BangParticles>();
+		Make("Super jump orange", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_orange>();
+		Make("Super jump yellow", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_yellow>();
+		Sprite(Make("Speed", new Vector3(0, 0, 2), camera), "speed lines").gameObject.AddComponent<Speed>();
+		Sprite(Make("Speed 2", new Vector3(0, 0, 2), camera), "speed lines 2").gameObject.AddComponent<Speed2>().changeWay = true;
+		Sprite(Make("Blue filter", new Vector3(0, 0, 1), camera), "blue").gameObject.AddComponent<BlueFilter>().maxOpacity = 0.5f;
+
+		GameObject music = Make("Music", Vector3.zero);
+		Source(music, Sound("level music", 60), true, true);
+		music.AddComponent<MusicPlayer>();
+		music.AddComponent<MusicResume>();
+
+		var hud = camera.AddComponent<GameHUD>();
+		hud.scores = new Texture2D[status.maxItemCount + 1];
+		for (int i = 0; i <= status.maxItemCount; i++)
+			hud.scores[i] = Picture("score " + i, 64, 32);
+		hud.startMessage01 = Message("Start message 1", new Vector3(0, 0.9f, 3), camera);
+		hud.startMessage02 = Message("Start message 2", new Vector3(0.4f, 0.5f, 3), camera);
+		hud.startMessage03 = Message("Start message 3", new Vector3(0.6f, 0.5f, 3), camera);
+		hud.startMessage04 = Message("Start message 4", new Vector3(0, 0.1f, 3), camera);
+		hud.readyMessage = Message("Ready message", new Vector3(0, -0.5f, 3), camera);
+		hud.endMessage01 = Message("End message 1", new Vector3(0, 0.8f, 3), camera);
+		hud.endMessage02 = Message("End message 2", new Vector3(0, 0.5f, 3), camera);
+		hud.endMessage03 = Message("End message 3", new Vector3(0, 0.2f, 3), camera);
+		hud.endMessage04 = Message("End message 4", new Vector3(0.4f, -0.1f, 3), camera);
+		hud.endMessage05 = Message("End message 5", new Vector3(0.6f, -0.1f, 3), camera);
+		hud.nextButton = Button("Next button", new Vector3(1.6f, -1.2f, 3), camera, 0);
+
+		var pause = camera.AddComponent<PauseManager>();
+		pause.pauseButton = Overlay(Make("Pause button", Vector3.zero), "pause");
+		pause.pauseButton.pixelInset = new Rect(0, 0, 32, 32);
+		pause.background = Overlay(Make("Pause background", Vector3.zero), "pause background");
+		pause.background.pixelInset = new Rect(0, 0, 480, 320);
+		pause.buttonOn = Picture("button on");
+		pause.buttonOff = Picture("button off");
+		pause.buttonResume = Button("Resume button", new Vector3(0, 0.6f, 3), camera, 0);
+		pause.buttonRetry = Button("Retry button", new Vector3(0, 0, 3), camera, 1);
+		pause.buttonQuit = Button("Quit button", new Vector3(0, -0.6f, 3), camera, 2);
+		pause.pauseMessage01 = Message("Pause message 1", new Vector3(0, 1.2f, 3), camera);
+		pause.pauseMessage02 = Message("Pause message 2", new Vector3(0.4f, 1.2f, 3), camera);
+		pause.pauseMessage03 = Message("Pause message 3", new Vector3(0.6f, 1.2f, 3), camera);
+		Loading();
+	}
+
+	static T Effect<T>(string name, params (string, float)[] clips) where T : Component
+	{
+		GameObject effect = Make(name, Vector3.zero);
+		Sprite(effect, name.ToLowerInvariant());
+		Clips(effect, clips);
+		Source(effect, Sound(name.ToLowerInvariant() + " sound"));
+		return effect.AddComponent<T>();
+	}
+
+	// A HUD message on the camera, with its appear and disappear clips.
+	static GameObject Message(string name, Vector3 position, GameObject camera)
+	{
+		GameObject message = Make(name, position, camera);
+		Sprite(message, name.ToLowerInvariant());
+		Clips(message, ("appear", 0.5f), ("disappear", 0.5f));
+		return message;
+	}
+
+	// A HUD button: a message that can be pressed, with its box on the ButtonPause layer.
+	static GameObject Button(string name, Vector3 position, GameObject camera, int id)
+	{
+		GameObject button = Message(name, position, camera);
+		button.animation.AddClip(new AnimationClip("press", 0.2f), "press");
+		Box(button, new Vector3(1.2f, 0.4f, 0.1f), "ButtonPause", true);
+		button.AddComponent<ButtonStatus>().ID = id;
+		return button;
+	}
 
 	// Scene 66: a text field whose entries are listed below it.
 	static void TextLog()

@@ -136,6 +136,7 @@ namespace UnityEngine
 		{
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CloneTree(original, map);
+			root.name += "(Clone)";
 			foreach (object copy in map.Values)
 				if (copy is Component c)
 					Remap(c, map);
