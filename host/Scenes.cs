@@ -8,6 +8,7 @@ static class Scenes
 	public static void Register()
 	{
 		Engine.scenes[0] = Intro;
+		Engine.scenes[1] = Menu;
 		Engine.scenes[64] = Ending;
 		Engine.scenes[65] = Advert;
 		Engine.scenes[66] = TextLog;
@@ -107,6 +108,93 @@ static class Scenes
 	}
 
 	// Scene 1: the main menu.
+	// The camera looks along +z; buttons stand 10 in front of it. The menu's four buttons make a
+	// column on the right (Play at 700,486 on screen, Help 700,375, Options 700,265, Credits
+	// 700,154), and the options screen shows Music and FX where Play and Help show, with the same
+	// ids. Back and Previous share the bottom-left place (92,71), Next and OK the bottom-right one
+	// (868,71), so that the first box there answers for either. The studio logo is top left.
+	static void Menu()
+	{
+		GameObject camera = MainCamera(Vector3.zero);
+		var menu = camera.AddComponent<MenuManager>();
+		Source(camera, null);
+		menu.selectionAudioSource = Source(Make("Selection", Vector3.zero, camera), Sound("click", 0.2f));
+		menu.titleIn = Sound("title in");
+		menu.titleOut = Sound("title out");
+		menu.buttonIn = Sound("button in");
+		menu.buttonOut = Sound("button out");
+		menu.helpChange = Sound("help change");
+		menu.selectLanguageSound = Sound("select language");
+		menu.languageOut = Sound("language out");
+		menu.bulbaIn = Sound("mascot in");
+		menu.bulbaOut = Sound("mascot out");
+
+		GameObject music = Make("Music", Vector3.zero);
+		menu.musicPlayer = Source(music, Sound("menu music", 60), true, true);
+		music.AddComponent<MusicPlayer>();
+		music.AddComponent<MusicResume>();
+
+		menu.HelpScreen01 = Picture("help 1", 960, 640);
+		menu.HelpScreen02 = Picture("help 2", 960, 640);
+		menu.HelpScreen03 = Picture("help 3", 960, 640);
+		menu.HelpScreen04 = Picture("help 4", 960, 640);
+		menu.HelpScreen05 = Picture("help 5", 960, 640);
+		menu.HelpScreen06 = Picture("help 6", 960, 640);
+		menu.HelpScreen07 = Picture("help 7", 960, 640);
+		menu.HelpScreen08 = Picture("help 8", 960, 640);
+		menu.Credits = Picture("credits", 960, 640);
+		menu.WhiteScreen = Picture("white", 960, 640);
+
+		menu.background = Make("Background", new Vector3(0, 0, 20));
+		Sprite(menu.background, "menu background");
+		Clips(menu.background, ("appear", 1), ("disappear", 1.5f));
+		menu.bulba = Make("Mascot", new Vector3(-4, -1, 10));
+		Sprite(menu.bulba, "mascot");
+		Clips(menu.bulba, ("appear", 1.5f), ("disappear", 1));
+		menu.title = Make("Title", new Vector3(-3, 3, 10));
+		Sprite(menu.title, "title");
+		Clips(menu.title, ("appear", 1.5f), ("disappear", 1));
+		menu.touchScreen = Make("Touch prompt", new Vector3(0, -3.5f, 10));
+		Sprite(menu.touchScreen, "touch the screen");
+		Clips(menu.touchScreen, ("disappear", 0.5f));
+		menu.whiteScreen = Make("White screen", new Vector3(0, 0, 12));
+		Sprite(menu.whiteScreen, null);
+		menu.helpText01 = Make("Help caption 1", new Vector3(0, -2.5f, 11));
+		Sprite(menu.helpText01, "help captions");
+		menu.helpText02 = Make("Help caption 2", new Vector3(0, -3.5f, 11));
+		Sprite(menu.helpText02, "help captions");
+
+		var button = new Vector3(3.4f, 1.6f, 1);
+		menu.buttonPlay = MenuButton("Play", new Vector3(4, 3, 10), button, 0);
+		menu.buttonHelp = MenuButton("Help", new Vector3(4, 1, 10), button, 1);
+		menu.buttonOptions = MenuButton("Options", new Vector3(4, -1, 10), button, 2);
+		menu.buttonCredits = MenuButton("Credits", new Vector3(4, -3, 10), button, 3);
+		menu.buttonMusic = MenuButton("Music button", new Vector3(4, 3, 10), button, 0);
+		menu.buttonFX = MenuButton("FX button", new Vector3(4, 1, 10), button, 1);
+		// Help takes no release while a navigation clip plays, so their press lasts one frame and
+		// a tap turns the page.
+		var navi = new Vector3(2.4f, 1.6f, 1);
+		menu.naviBack = MenuButton("Back", new Vector3(-7, -4.5f, 10), navi, 10, "navigation", 1 / 30f);
+		menu.naviPrevius = MenuButton("Previous", new Vector3(-7, -4.5f, 10), navi, 12, "navigation", 1 / 30f);
+		menu.naviNext = MenuButton("Next", new Vector3(7, -4.5f, 10), navi, 11, "navigation", 1 / 30f);
+		menu.naviOk = MenuButton("OK", new Vector3(7, -4.5f, 10), navi, 13, "navigation", 1 / 30f);
+		menu.c4mlogo = Make("Studio logo", new Vector3(-6, 4, 10));
+		Sprite(menu.c4mlogo, "studio logo");
+		Box(menu.c4mlogo, new Vector3(3, 1.5f, 1), "Button");
+		menu.c4mlogo.AddComponent<ButtonStatus>().ID = 100;
+		Loading();
+	}
+
+	// A button of the menu: its sprite, its clips and a Button-layer box with its id.
+	static GameObject MenuButton(string name, Vector3 position, Vector3 size, int id, string texture = "menu buttons", float press = 0.3f)
+	{
+		GameObject button = Make(name, position);
+		Sprite(button, texture);
+		Clips(button, ("appear", 0.5f), ("disappear", 0.5f), ("press", press));
+		Box(button, size, "Button");
+		button.AddComponent<ButtonStatus>().ID = id;
+		return button;
+	}
 
 	// Scene 65: the advert shown before the level selector.
 	static void Advert()

@@ -11,7 +11,7 @@ public class StartScreensTests : HostTest
 		Assert.Equal(new Rect(0, 0, 960, 640).ToString(), Find("Intro").guiTexture.pixelInset.ToString());
 		Assert.Equal(0, Application.loadedLevel);
 		Host.Wait(0.2f);
-		Assert.Contains("level 1", printed.ToString());
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
