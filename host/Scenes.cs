@@ -241,11 +241,13 @@ static class Scenes
 		Box(water, new Vector3(300, 10, 300), "Water", true).center = new Vector3(0, -5, 0);
 		water.AddComponent<DeadZone>();
 
+		// In scene 61 the evil sushi's KO is the last item.
+		const int items = 3;
 		var status = Make("Level", Vector3.zero).AddComponent<LevelStatus>();
-		status.maxItemCount = 3;
+		status.maxItemCount = Application.loadedLevel == 61 ? items + 1 : items;
 		status.resetItemAfterDeath = true;
 		status.audioStart = Sound("level start");
-		for (int i = 1; i <= status.maxItemCount; i++)
+		for (int i = 1; i <= items; i++)
 		{
 			GameObject item = Make("Item " + i, new Vector3(0, 1.5f, 10 * i));
 			item.tag = "Item";
@@ -276,6 +278,12 @@ static class Scenes
 		controller.fallingWoodJump = new[] { Sound("falling wood 1", 0.5f), Sound("falling wood 2", 0.5f) };
 		controller.audioEnd = Sound("level end", 2);
 		controller.windJump = Sound("wind", 1);
+		GameObject bulbaPlus = Make("Bulba plus", Vector3.zero, player);
+		Source(bulbaPlus, null);
+		bulbaPlus.AddComponent<BulbaPlusController>().jumpSound = new[] { Sound("bulba plus 1", 0.3f), Sound("bulba plus 2", 0.3f) };
+		Hazards();
+		if (Application.loadedLevel == 61)
+			controller.finalSushi = EvilSushi();
 
 		Effect<BulbaEffectManager>("Bulba effect", ("dust", 0.5f), ("superjump", 0.5f), ("mort", 1));
 		Effect<JumpEffectManager>("Jump effect", ("begin", 1), ("end", 1));
@@ -327,6 +335,112 @@ static class Scenes
 		pause.pauseMessage02 = Message("Pause message 2", new Vector3(0.4f, 1.2f, 3), camera);
 		pause.pauseMessage03 = Message("Pause message 3", new Vector3(0.6f, 1.2f, 3), camera);
 		Loading();
+	}
+
+	// The hazards and extras, beside the items' line: on the left the enemy, the crow, the
+	// windmill, a platform that gives way and one that turns; on the right the jump zone, the wood,
+	// the bounce pad and a moving platform; sprite-sheet effects behind the start.
+	static void Hazards()
+	{
+		GameObject enemy = Make("Enemy", new Vector3(-6, 0, 4));
+		enemy.tag = "Ennemi";
+		Sprite(enemy, "enemy");
+		Box(enemy, new Vector3(1.5f, 2, 1.5f)).center = new Vector3(0, 1, 0);
+		enemy.AddComponent<Ennemi>();
+
+		GameObject crow = Make("Crow", new Vector3(-8, 0, 12));
+		Sprite(crow, "crow");
+		Clips(crow, ("stand", 1), ("flyAway", 1.5f)).Play();
+		Box(crow, new Vector3(4, 6, 4), null, true);
+		crow.AddComponent<CrowZone>();
+
+		GameObject windmill = Make("Windmill", new Vector3(-10, 0, 20));
+		Sprite(windmill, "windmill");
+		Animation spin = Clips(windmill, ("spin", 1));
+		spin.wrapMode = WrapMode.Loop;
+		spin.Play();
+		Make("Wind", new Vector3(3, 1, 0), windmill).AddComponent<ParticleEmitter>();
+		GameObject blowZone = Make("Blow zone", new Vector3(4, 1, 0), windmill);
+		blowZone.transform.localRotation = Quaternion.Euler(0, -90, 0);
+		Box(blowZone, new Vector3(4, 6, 6), null, true);
+		blowZone.AddComponent<BlowZone>();
+		var mill = windmill.AddComponent<Windmill>();
+		mill.timeBetweenBlow = 2;
+
+		GameObject falling = Make("Falling platform", new Vector3(-6, 0, 28));
+		falling.tag = "Respawn";
+		Sprite(falling, "falling platform");
+		Clips(falling, ("fall", 1));
+		Box(falling, new Vector3(3, 1, 3), "Ground").center = new Vector3(0, 0.5f, 0);
+		falling.AddComponent<PlayAndHide>();
+
+		GameObject turning = Make("Turning platform", new Vector3(-9, 0, 33));
+		Sprite(turning, "turning platform");
+		Box(turning, new Vector3(2, 0.5f, 2), "Ground").center = new Vector3(0, 0.25f, 0);
+		turning.AddComponent<RotateAround>().radius = 1.5f;
+
+		GameObject jumpZone = Make("Jump zone", new Vector3(6, 0, 4));
+		Box(jumpZone, new Vector3(4, 6, 4), null, true);
+		jumpZone.AddComponent<JumpZone>().jumpFactor = new Vector3(0, 1.5f, 0);
+
+		GameObject wood = Make("Wood", new Vector3(6, 0, 12));
+		Sprite(wood, "wood");
+		Box(wood, new Vector3(4, 6, 4), null, true);
+		wood.AddComponent<WoodZone>();
+
+		GameObject pad = Make("Bounce pad", new Vector3(6, 0, 20));
+		pad.tag = "Jumper";
+		Sprite(pad, "bounce pad");
+		Box(pad, new Vector3(3, 1, 3), "Ground").center = new Vector3(0, 0.5f, 0);
+		var jumper = pad.AddComponent<BigJumper>();
+		jumper.mMainAnimation = Clips(pad, ("jump", 0.5f));
+		jumper.jumpFactor = new Vector3(0, 2, 0);
+
+		GameObject moving = Make("Moving platform", Vector3.zero);
+		moving.tag = "MobilePlatform";
+		Sprite(moving, "moving platform");
+		Box(moving, new Vector3(2, 0.5f, 2), "Ground").center = new Vector3(0, 0.25f, 0);
+		var path = moving.AddComponent<PlateformMovement>();
+		path.balizePath = new[] { Make("Waypoint 1", new Vector3(6, 0, 27)), Make("Waypoint 2", new Vector3(6, 0, 32)), Make("Waypoint 3", new Vector3(10, 0, 32)) };
+		path.speedPerSeconde = 2;
+		path.timeToStart = 1;
+
+		var sparkle = Sprite(Make("Sparkle", new Vector3(-3, 2, -4)), "sparkle").gameObject.AddComponent<TextureAnimationComplete>();
+		sparkle.clampFirstFrame = sparkle.clampLastFrame = 0.5f;
+		sparkle.fadeBeginning = sparkle.fadeEnding = 0.2f;
+		sparkle.reverse = true;
+		var firefly = Sprite(Make("Firefly", new Vector3(-1, 2, -4)), "firefly").gameObject.AddComponent<TextureAnimationCompletePulpa>();
+		firefly.clampLastFrame = 0.3f;
+		firefly.loopCount = 2;
+		var torch = Sprite(Make("Torch", new Vector3(1, 2, -4)), "torch").gameObject.AddComponent<TextureAnimationLoopClampReverse>();
+		torch.clampFirstFrame = torch.clampLastFrame = torch.reverse = true;
+		torch.clampFirstFrameLength = torch.clampLastFrameLength = 0.3f;
+		torch.loopCount = 3;
+		Sprite(Make("Glow", new Vector3(3, 2, -4)), "glow").gameObject.AddComponent<TimedFading>().isLooping = true;
+	}
+
+	// Scene 61's evil sushi: it waits at its first waypoint and flies on as the player nears.
+	static ParticleEmitter EvilSushi()
+	{
+		GameObject sushi = Make("Evil sushi", Vector3.zero);
+		sushi.tag = "Crow";
+		Sprite(sushi, "evil sushi");
+		Clips(sushi, ("flyloop", 1), ("ko", 1.5f));
+		Box(sushi, new Vector3(1.5f, 2, 1.5f));
+		var manager = sushi.AddComponent<EvilSushiManager>();
+		manager.balizePath = new[] { Make("Sushi waypoint 1", new Vector3(0, 1, 34)), Make("Sushi waypoint 2", new Vector3(-5, 1, 34)), Make("Sushi waypoint 3", new Vector3(5, 1, 34)) };
+		manager.timeToReach = new[] { 0, 1.5f, 1.5f };
+		manager.timeToWait = new[] { 0f, 0, 0 };
+		Box(Make("Far fear zone", Vector3.zero, sushi), new Vector3(14, 8, 14), null, true).gameObject.AddComponent<FarFearZone>();
+		Box(Make("Near fear zone", Vector3.zero, sushi), new Vector3(5, 8, 5), null, true).gameObject.AddComponent<NearFearZone>();
+		GameObject bubble = Make("Crow bubble", Vector3.zero);
+		Sprite(bubble, "crow bubble");
+		Source(bubble, null);
+		var croak = bubble.AddComponent<CrowBubbleManager>();
+		croak.objectToFollow = sushi;
+		croak.croa1 = Sound("croak 1", 0.8f);
+		croak.croa2 = Sound("croak 2", 0.8f);
+		return Make("Final particles", Vector3.zero).AddComponent<ParticleEmitter>();
 	}
 
 	static T Effect<T>(string name, params (string, float)[] clips) where T : Component

@@ -15,7 +15,7 @@ public class PlateformMovement : MonoBehaviour
 	
 	int nbBalize;
 	int currentBalizeID;
-	int direction=1;
+	int direction=-1;
 	
 	Vector3 targetBalizePosition;
 	Vector3 movement=Vector3.zero;
@@ -73,6 +73,7 @@ public class PlateformMovement : MonoBehaviour
 		isStoped=false;
 		isWaiting=true;
 		currentBalizeID=0;
+		direction=-1;
 	}
 	
 	void Update ()	
@@ -135,8 +136,7 @@ public class PlateformMovement : MonoBehaviour
 			else
 			{
 				// In back-and-forth mode the direction flips at either end. Because direction
-				// starts at 1, the first flip happens at index 0 and sends it to -1, and the
-				// following line restores it.
+				// starts at -1, the first flip, at index 0, sends it to 1.
 				if(currentBalizeID==nbBalize-1 || currentBalizeID==0)
 				{
 					direction*=-1;

@@ -125,17 +125,6 @@ public class LevelTests : HostTest
 		Assert.Equal(next, Application.loadedLevel);
 	}
 
-	[Fact]
-	public void Scene61EndsByItselfIntoTheEnding()
-	{
-		Begin(61);
-		Collect();
-		Host.Wait(3);
-		Assert.Equal(61, Application.loadedLevel);
-		Host.Wait(1.5f);
-		Assert.Equal(64, Application.loadedLevel);
-	}
-
 	static void IntoTheWater()
 	{
 		Host.Move(960, 320);
