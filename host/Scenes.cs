@@ -8,6 +8,7 @@ static class Scenes
 	public static void Register()
 	{
 		Engine.scenes[0] = Intro;
+		Engine.scenes[2] = Selector;
 		Engine.scenes[64] = Ending;
 		Engine.scenes[65] = Advert;
 		Engine.scenes[66] = TextLog;
@@ -123,6 +124,87 @@ static class Scenes
 	}
 
 	// Scene 2: the level selector.
+	static void Selector()
+	{
+		// Sign n stands at x = 231 - (60 - n) * 7.9: signs 1 to 5 left of the drawbridge at -198,
+		// sign 60 at the map's right end. The camera looks at them from 20 in front.
+		float SignX(int id) { return 231 - (60 - id) * 7.9f; }
+		GameObject camera = MainCamera(new Vector3(SignX(1) - 1, 4, -20));
+		var selector = camera.AddComponent<LevelSelector>();
+		var dragging = camera.AddComponent<CameraDragging>();
+		dragging.cameraSmoothing = 5;
+		dragging.minimumX = -258;
+		dragging.maximumX = 231;
+		dragging.validateTexture = Picture("validated");
+		selector.loadingTexture = Picture("loading level", Screen.width, Screen.height);
+		selector.backButton = Make("Back", new Vector3(-7, -4.5f, 10), camera);
+		Sprite(selector.backButton, "back");
+		Clips(selector.backButton, ("appear", 0.5f), ("press", 0.3f), ("disappear", 0.5f));
+		Box(selector.backButton, new Vector3(2, 2, 1), "Button");
+		GameObject hand = Make("Hand", new Vector3(0, -2, 10), camera);
+		Sprite(hand, "hand");
+		Clips(hand, ("appear", 0.5f), ("push", 0.8f), ("drag", 0.5f), ("unleash", 0.8f), ("disappear", 0.5f));
+		var hint = hand.AddComponent<LevelSelectorGui>();
+		hint.handObject = hand;
+		hint.selectLevel = Make("Select level", new Vector3(0, 4.5f, 10), camera);
+		Sprite(hint.selectLevel, "select level");
+
+		// One model holds every signpost, its clip ten frames a sign; each sign has its own box.
+		selector.level = Make("Signposts", Vector3.zero);
+		Sprite(selector.level, "signposts");
+		Clips(selector.level, ("signposts", 20));
+		for (int id = 1; id <= 60; id++)
+		{
+			GameObject sign = Make("Sign " + id, new Vector3(SignX(id), 4, 2), selector.level);
+			sign.tag = "Pancarte";
+			sign.AddComponent<PancarteStatus>().ID = id;
+			Box(sign, new Vector3(3, 4, 1), "Pancarte");
+		}
+		dragging.locker = Make("Locker", new Vector3(SignX(60) + 0.545f, 3, 1.5f));
+		Sprite(dragging.locker, "locker");
+		selector.pontlevis = Make("Drawbridge", new Vector3(-199, 1, 1));
+		Sprite(selector.pontlevis, "drawbridge");
+		Clips(selector.pontlevis, ("close", 2));
+		selector.firstLevelArrow = Make("Arrow", new Vector3(SignX(1), 7, 2));
+		Sprite(selector.firstLevelArrow, "arrow");
+
+		GameObject mascot = Make("Mascot", new Vector3(SignX(1) - 1, 1, 0));
+		mascot.tag = "Player";
+		Sprite(mascot, "mascot");
+		Clips(mascot, ("begin", 1), ("idle", 1), ("idleLeft", 1), ("startMove", 0.3f), ("startMoveLeft", 0.3f), ("move", 1), ("endMove", 0.3f), ("endMoveLeft", 0.3f), ("end", 1));
+		Box(mascot, new Vector3(1, 2, 1));
+		Source(mascot, null);
+		var follower = mascot.AddComponent<CameraFollower>();
+		follower.bulbacat = mascot;
+		follower.bulbaIn = Sound("mascot in");
+		follower.bulbaOut = Sound("mascot out");
+		GameObject jump = Make("Jump effect", Vector3.zero);
+		Sprite(jump, "jump effect");
+		Clips(jump, ("begin", 0.5f), ("end", 0.5f));
+		jump.AddComponent<JumpEffectManager>();
+		GameObject start = Make("Start particles", Vector3.zero, mascot);
+		start.AddComponent<ParticleEmitter>();
+		start.AddComponent<StartParticles>();
+		GameObject end = Make("End particles", Vector3.zero, mascot);
+		end.AddComponent<ParticleEmitter>();
+		end.AddComponent<EndParticles>();
+		GameObject bubble = Make("Bubble", Vector3.zero);
+		Sprite(bubble, "bubble");
+		bubble.AddComponent<BubbleManager>().objectToFollow = mascot;
+
+		// The crying character left of the first signs; its trigger reaches the map's left end.
+		GameObject character = Make("Crying character", new Vector3(-252, 1, 5));
+		Sprite(character, "crying character");
+		Animation moods = Clips(character, ("cry", 1), ("idle", 1), ("dance", 1), ("idleToCry", 0.5f), ("cryToIdle", 0.5f));
+		moods["cry"].wrapMode = moods["idle"].wrapMode = moods["dance"].wrapMode = WrapMode.Loop;
+		Box(character, new Vector3(12, 4, 12), null, true);
+		var pulpa = character.AddComponent<PulpaZone>();
+		pulpa.tears = Make("Tears", new Vector3(0, 1, -0.5f), character);
+		Sprite(pulpa.tears, "tears");
+		pulpa.panier = Make("Basket", new Vector3(1, 0, -0.5f), character);
+		Sprite(pulpa.panier, "basket");
+		Loading();
+	}
 
 	// Scene 64: the ending, its closing animation and the credit roll.
 	static void Ending()

@@ -28,9 +28,9 @@ public class StartScreensTests : HostTest
 		Host.Wait(0.5f);
 		Assert.True(Find("Loading").guiTexture.enabled);
 		Host.Wait(0.9f);
-		Assert.DoesNotContain("level 2", printed.ToString());
+		Assert.Equal(65, Application.loadedLevel);
 		Host.Wait(0.2f);
-		Assert.Contains("level 2", printed.ToString());
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
