@@ -127,7 +127,7 @@ static class Scenes
 	static void Selector()
 	{
 		// Sign n stands at x = 231 - (60 - n) * 7.9: signs 1 to 5 left of the drawbridge at -198,
-		// sign 60 at the map's right end. The camera looks at them from 20 in front.
+		// sign 60 at the map's right end. The camera looks at the map from z = -20.
 		float SignX(int id) { return 231 - (60 - id) * 7.9f; }
 		GameObject camera = MainCamera(new Vector3(SignX(1) - 1, 4, -20));
 		var selector = camera.AddComponent<LevelSelector>();
@@ -168,7 +168,7 @@ static class Scenes
 		selector.firstLevelArrow = Make("Arrow", new Vector3(SignX(1), 7, 2));
 		Sprite(selector.firstLevelArrow, "arrow");
 
-		GameObject mascot = Make("Mascot", new Vector3(SignX(1) - 1, 1, 0));
+		GameObject mascot = Make("Mascot", new Vector3(camera.transform.position.x, 1, 0));
 		mascot.tag = "Player";
 		Sprite(mascot, "mascot");
 		Clips(mascot, ("begin", 1), ("idle", 1), ("idleLeft", 1), ("startMove", 0.3f), ("startMoveLeft", 0.3f), ("move", 1), ("endMove", 0.3f), ("endMoveLeft", 0.3f), ("end", 1));
