@@ -106,8 +106,13 @@ public class LevelTests : HostTest
 	// levels 1-59 raises its flag and goes back to the map, as do scene 7 while levels 1-5 are
 	// not all done and scene 32; from scene 61 on the ending follows.
 	[Theory]
+	[InlineData(7, 0, false, 0, 0, 2)]
+	[InlineData(7, 5, false, 1, 0, 2)]
 	[InlineData(7, 5, true, 0, 0, 8)]
+	[InlineData(5, 5, false, 1, 0, 2)]
 	[InlineData(10, 5, false, 0, 0, 11)]
+	[InlineData(32, 5, false, 0, 0, 2)]
+	[InlineData(60, 59, false, 0, 1, 2)]
 	[InlineData(60, 59, true, 0, 0, 61)]
 	[InlineData(62, 5, false, 0, 0, 64)]
 	public void CompletingALevelSetsFlagsAndPicksTheNextScene(int level, int levelsDone, bool ownDone, int pontlevis, int end, int next)
@@ -194,7 +199,7 @@ public class LevelTests : HostTest
 		Host.Wait(1);
 		Host.Tap(480, QuitY);
 		Host.Wait(1.5f);
-		Assert.Contains("level 2", printed.ToString());
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
