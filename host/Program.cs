@@ -127,8 +127,8 @@ public static class Host
 			if (a.isPlaying)
 				text.AppendLine("playing " + a.name + ": " + a.clip.name);
 		foreach (ParticleEmitter p in All(typeof(ParticleEmitter)))
-			if (p.emit || p.particleCount > 0)
-				text.AppendLine("particles " + p.name + (p.emit ? " emitting" : " " + p.particleCount));
+			if (p.particleCount > 0)
+				text.AppendLine("particles " + p.name + (p.emit ? " emitting" : ""));
 		if (Camera.main != null)
 			text.AppendLine("camera at " + Camera.main.transform.position);
 		GameObject player = GameObject.FindWithTag("Player");

@@ -339,6 +339,14 @@ static class Scenes
 			item.AddComponent<ItemCapture>();
 		}
 
+		// The particles' scripts switch emission off in their Update, so they run before the
+		// player's, which switches it on.
+		Make("Start particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<StartParticles>();
+		Make("End particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<EndParticles>();
+		Make("Bang particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<BangParticles>();
+		Make("Super jump orange", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_orange>();
+		Make("Super jump yellow", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_yellow>();
+
 		GameObject player = Make("Player", Vector3.zero);
 		player.tag = "Player";
 		var clips = new List<(string, float)> { ("normal1", 0.3f), ("normal2", 0.3f), ("normal3", 0.3f), ("normal4", 0.3f) };
@@ -373,11 +381,6 @@ static class Scenes
 		Effect<Ploufplus>("Plouf plus", ("ploufplus", 1.5f)).animationName = "ploufplus";
 		Effect<Splash>("Splash", ("splash", 1)).animationName = "splash";
 		Effect<Bang>("Bang", ("bang", 0.5f)).animationName = "bang";
-		Make("Start particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<StartParticles>();
-		Make("End particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<EndParticles>();
-		Make("Bang particles", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<BangParticles>();
-		Make("Super jump orange", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_orange>();
-		Make("Super jump yellow", Vector3.zero).AddComponent<ParticleEmitter>().gameObject.AddComponent<SuperJumpParticles_yellow>();
 		Sprite(Make("Speed", new Vector3(0, 0, 2), camera), "speed lines").gameObject.AddComponent<Speed>();
 		Sprite(Make("Speed 2", new Vector3(0, 0, 2), camera), "speed lines 2").gameObject.AddComponent<Speed2>().changeWay = true;
 		Sprite(Make("Blue filter", new Vector3(0, 0, 1), camera), "blue").gameObject.AddComponent<BlueFilter>().maxOpacity = 0.5f;

@@ -6,7 +6,7 @@ public class LevelTests : HostTest
 	// Screen places of the HUD buttons on the level camera.
 	const float NextX = 776, NextY = 98, ResumeY = 431, RetryY = 320, QuitY = 209;
 
-	static void Begin(int level)
+	internal static void Begin(int level)
 	{
 		Host.Start(level);
 		Host.Wait(1);
@@ -14,11 +14,26 @@ public class LevelTests : HostTest
 		Host.Wait(0.6f);
 	}
 
-	static Transform Player { get { return Find("Player").transform; } }
-	static int State { get { return PlayerStatus.Instance.State; } }
-	static bool Shown(string name) { return Look(name).enabled; }
+	internal static Transform Player { get { return Find("Player").transform; } }
+	internal static int State { get { return PlayerStatus.Instance.State; } }
+	internal static bool Shown(string name) { return Look(name).enabled; }
 
-	static void Collect()
+	// Steers toward (x, z) on the ground, slowing near it, until there or until the condition holds.
+	internal static void SteerTo(float x, float z, System.Func<bool> until = null)
+	{
+		for (int frame = 0; frame < 240 && (until == null || !until()); frame++)
+		{
+			float dx = x - Player.position.x, dz = z - Player.position.z;
+			float distance = (float)System.Math.Sqrt(dx * dx + dz * dz);
+			if (until == null && distance < 0.3f)
+				break;
+			float reach = System.Math.Min(distance, 2) / distance;
+			Host.Move(480 + dx * reach * 240, 320 + dz * reach * 160);
+		}
+		Host.Move(480, 320);
+	}
+
+	internal static void Collect()
 	{
 		Host.Move(480, 640);
 		for (int i = 0; i < 300 && State != 6; i++)
@@ -91,11 +106,10 @@ public class LevelTests : HostTest
 		Assert.Contains(Engine.drawn, d => d.StartsWith("texture score 1 "));
 		Collect();
 		Assert.True(Playing("Player", "end"));
-		Assert.True(Find("End particles").particleEmitter.emit);
 		Assert.Equal("level end", Find("Player").audio.clip.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2Done"));
 		Host.Wait(1);
-		Assert.True(Shown("End message 1"));
+		Assert.True(Shown("End message 1") && Find("End particles").particleEmitter.emit);
 		Assert.Equal(0.3f, Look("End message 5").material.mainTextureOffset.x, 3);
 		Host.Tap(NextX, NextY);
 		Host.Wait(1);
@@ -130,7 +144,7 @@ public class LevelTests : HostTest
 		Assert.Equal(next, Application.loadedLevel);
 	}
 
-	static void IntoTheWater()
+	internal static void IntoTheWater()
 	{
 		Host.Move(960, 320);
 		for (int i = 0; i < 150 && State != 3; i++)

@@ -131,7 +131,7 @@ namespace UnityEngine
 		public bool emit;
 		float mBurstTime;
 
-		// Particles sent out by Emit(count) stay in sight for a second.
+		// Particles sent out by Emit(count), or while emit is on, stay in sight for a second.
 		public int particleCount { get; private set; }
 
 		public void Emit(int count)
@@ -142,6 +142,8 @@ namespace UnityEngine
 
 		internal void Advance(float deltaTime)
 		{
+			if (emit)
+				Emit(System.Math.Max(particleCount, 1));
 			mBurstTime -= deltaTime;
 			if (mBurstTime <= 0)
 				particleCount = 0;
