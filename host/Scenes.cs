@@ -435,7 +435,9 @@ static class Scenes
 
 		GameObject crow = Make("Crow", new Vector3(-8, 0, 12));
 		Sprite(crow, "crow");
-		Clips(crow, ("stand", 1), ("flyAway", 1.5f)).Play();
+		Animation perch = Clips(crow, ("stand", 1), ("flyAway", 1.5f));
+		perch["stand"].wrapMode = WrapMode.Loop;
+		perch.Play();
 		Box(crow, new Vector3(4, 6, 4), null, true);
 		crow.AddComponent<CrowZone>();
 

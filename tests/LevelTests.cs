@@ -4,7 +4,7 @@ using Xunit;
 public class LevelTests : HostTest
 {
 	// Screen places of the HUD buttons on the level camera.
-	const float NextX = 776, NextY = 98, ResumeY = 431, RetryY = 320, QuitY = 209;
+	internal const float NextX = 776, NextY = 98, ResumeY = 431, RetryY = 320, QuitY = 209;
 
 	internal static void Begin(int level)
 	{
