@@ -215,8 +215,8 @@ public class EvilSushiManager : MonoBehaviour {
 					transform.LookAt(PlayerStatus.Instance.transform.position);
 				break;
 		case (int)SUSHISTATE.END:
-				// AddItem runs every frame once the KO animation has finished, not just once.
-				if(!animation.isPlaying)
+				// AddItem runs once the KO animation has finished, until the level is done.
+				if(!animation.isPlaying && PlayerStatus.Instance.State != (int)PlayerStatus.STATE.ENDING)
 				{
 					PlayerStatus.Instance.AddItem();
 				}

@@ -224,4 +224,29 @@ public class HazardTests : HostTest
 		}
 		Assert.Equal(heard ? 2 : 0, landings);
 	}
+
+	[Fact]
+	public void EvilSushiFliesOnThenItsKnockOutEndsScene61()
+	{
+		PlayerPrefs.SetInt("FX", 1);
+		Begin(61);
+		Transform sushi = Find("Evil sushi").transform;
+		Assert.Equal(new Vector3(0, 1, 34).ToString(), sushi.position.ToString());
+		SteerTo(0, 30, () => Shown("Crow bubble"));
+		Assert.StartsWith("croak", Find("Crow bubble").audio.clip.name);
+		Assert.True(Find("Crow bubble").audio.isPlaying);
+		Assert.True(sushi.forward.z < -0.9f);
+		SteerTo(0, 32, () => sushi.position.x < -0.1f);
+		Host.Wait(1.6f);
+		Assert.Equal(new Vector3(-5, 1, 34).ToString(), sushi.position.ToString());
+		SteerTo(() => sushi.position, () => Find("Player").GetComponent<ControllerManager>().willEnd);
+		Assert.Equal(new Vector3(5, 1, 34).ToString(), sushi.position.ToString());
+		Assert.True(Find("Final particles").particleEmitter.particleCount == 15);
+		Assert.True(Playing("Player", "final") && Playing("Evil sushi", "ko"));
+		Host.Wait(2);
+		Assert.Equal(6, State);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level58Done"));
+		Host.Wait(4);
+		Assert.Equal(64, Application.loadedLevel);
+	}
 }

@@ -21,9 +21,14 @@ public class LevelTests : HostTest
 	// Steers toward (x, z) on the ground, slowing near it, until there or until the condition holds.
 	internal static void SteerTo(float x, float z, System.Func<bool> until = null)
 	{
+		SteerTo(() => new Vector3(x, 0, z), until);
+	}
+
+	internal static void SteerTo(System.Func<Vector3> target, System.Func<bool> until = null)
+	{
 		for (int frame = 0; frame < 240 && (until == null || !until()); frame++)
 		{
-			float dx = x - Player.position.x, dz = z - Player.position.z;
+			float dx = target().x - Player.position.x, dz = target().z - Player.position.z;
 			float distance = (float)System.Math.Sqrt(dx * dx + dz * dz);
 			if (until == null && distance < 0.3f)
 				break;
