@@ -175,9 +175,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				}
 				break;
 			case (int)ANIMATION_STATE.LAST_FRAME:
-				// With no ignored sprites this index lies one past the last frame, and with a
-				// 4-column sheet it falls at column 0 of the next row.
-				index = uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore;
+				index = uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore - 1;
 				col = index % uvAnimationTileX;
 				row = index / uvAnimationTileX; 
 				offset = new Vector2(col * mSize.x, 1.0f - row * mSize.y);
