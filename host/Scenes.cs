@@ -491,8 +491,10 @@ static class Scenes
 		sparkle.clampFirstFrame = sparkle.clampLastFrame = 0.5f;
 		sparkle.fadeBeginning = sparkle.fadeEnding = 0.2f;
 		sparkle.reverse = true;
+		sparkle.loopCount = 2;
 		var firefly = Sprite(Make("Firefly", new Vector3(-1, 2, -4)), "firefly").gameObject.AddComponent<TextureAnimationCompletePulpa>();
 		firefly.clampLastFrame = 0.3f;
+		firefly.fadeBeginning = firefly.fadeEnding = 0.2f;
 		firefly.loopCount = 2;
 		var torch = Sprite(Make("Torch", new Vector3(1, 2, -4)), "torch").gameObject.AddComponent<TextureAnimationLoopClampReverse>();
 		torch.clampFirstFrame = torch.clampLastFrame = torch.reverse = true;
