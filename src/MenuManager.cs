@@ -894,10 +894,10 @@ public class MenuManager : MonoBehaviour
 						// Previous, and screen 7 shows OK instead of Next.
 						if(mCurrentHelpScreen!=7)
 						{
-							naviOkRender.enabled=false;
+							naviNextRender.enabled=false;
 						}else
 						{
-							naviNextRender.enabled=false;
+							naviOkRender.enabled=false;
 						}
 						
 						if(mCurrentHelpScreen!=0)

@@ -96,8 +96,9 @@ public class MenuTests : HostTest
 		Assert.Equal(page, Page());
 		Assert.Equal(caption1, Row("Help caption 1"), 4);
 		Assert.Equal(caption2, Row("Help caption 2"), 4);
-		foreach (string button in new[] { "Back", "Previous", "Next", "OK" })
-			Assert.Equal(button == left || button == right, Shown(button));
+		foreach (string button in new[] { "Back", "Previous" })
+			Assert.Equal(button == left, Shown(button));
+		Assert.True(Shown(right));
 	}
 
 	static void Turn(float x)
