@@ -29,16 +29,9 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public override string ToString() { return name; }
-
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
-		public static Object Instantiate(Object original)
-		{
-			if (original is Component c)
-				return Engine.Clone(c.gameObject).GetComponent(c.GetType());
-			return Engine.Clone((GameObject)original);
-		}
+		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -69,8 +62,6 @@ namespace UnityEngine
 		bool mActive = true;
 		internal List<Component> components = new List<Component>();
 		public Transform transform { get; internal set; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -175,7 +166,6 @@ namespace UnityEngine
 		internal override bool Alive { get { return !destroyed && !ReferenceEquals(gameObject, null) && !gameObject.destroyed; } }
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Animation animation { get { return gameObject.animation; } }
