@@ -22,6 +22,8 @@ public abstract class HostTest : IDisposable
 
 	protected static Renderer Look(string name) { return Find(name).GetComponentInChildren<Renderer>(); }
 
+	protected static bool Shown(string name) { return Look(name).enabled; }
+
 	protected static float Alpha(string name) { return Look(name).material.GetColor("_Color").a; }
 
 	protected static bool Playing(string name, string clip) { return Find(name).GetComponentInChildren<Animation>().IsPlaying(clip); }

@@ -16,7 +16,6 @@ public class LevelTests : HostTest
 
 	internal static Transform Player { get { return Find("Player").transform; } }
 	internal static int State { get { return PlayerStatus.Instance.State; } }
-	internal static bool Shown(string name) { return Look(name).enabled; }
 
 	// Steers toward (x, z) on the ground, slowing near it, until there or until the condition holds.
 	internal static void SteerTo(float x, float z, System.Func<bool> until = null)

@@ -31,8 +31,6 @@ public class MenuTests : HostTest
 		return source.isPlaying ? source.clip.name : "";
 	}
 
-	static bool Shown(string name) { return Look(name).enabled; }
-
 	static float Row(string name) { return Look(name).material.mainTextureOffset.y; }
 
 	static string Page() { return Look("White screen").material.GetTexture("_MainTex").name; }

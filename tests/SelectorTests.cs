@@ -56,7 +56,7 @@ public class SelectorTests : HostTest
 		Assert.True(Find("Loading").guiTexture.enabled);
 		Assert.Equal("begin, idle", Watch(1.5f, () => Clip("Mascot")));
 		Assert.False(Find("Loading").guiTexture.enabled);
-		Assert.True(Look("Arrow").enabled);
+		Assert.True(Shown("Arrow"));
 	}
 
 	[Theory]
@@ -215,22 +215,22 @@ public class SelectorTests : HostTest
 		Host.Wait(2.9f);
 		Assert.Equal("hidden, appear 0 fading, push 0, push 1, push 2, push 3, push 4, push 5, push 6, push 7, drag 7, "
 			+ "unleash 7, unleash 6, unleash 5, unleash 4, unleash 3, unleash 2, unleash 1, unleash 0, disappear 0, disappear 0 fading, hidden",
-			Watch(4.5f, () => !Look("Hand").enabled ? "hidden" : Clip("Hand") == "" ? "" : Clip("Hand") + " " + Tile("Hand") + (Alpha("Hand") < 1 ? " fading" : "")));
+			Watch(4.5f, () => !Shown("Hand") ? "hidden" : Clip("Hand") == "" ? "" : Clip("Hand") + " " + Tile("Hand") + (Alpha("Hand") < 1 ? " fading" : "")));
 		Host.Wait(3);
-		Assert.True(Look("Hand").enabled);
+		Assert.True(Shown("Hand"));
 		Host.Tap(480, 600);
-		Assert.False(Look("Hand").enabled);
+		Assert.False(Shown("Hand"));
 		Host.Wait(2.9f);
-		Assert.False(Look("Hand").enabled);
+		Assert.False(Shown("Hand"));
 		Host.Wait(0.2f);
-		Assert.True(Look("Hand").enabled);
+		Assert.True(Shown("Hand"));
 	}
 
 	[Fact]
 	public void BubblePlaysOnceAtTheLimitUntilTheCameraLeavesIt()
 	{
 		PlayerPrefs.SetInt("LastLevel", 10);
-		Func<string> bubble = () => Look("Bubble").enabled ? "" + Tile("Bubble") : "hidden";
+		Func<string> bubble = () => Shown("Bubble") ? "" + Tile("Bubble") : "hidden";
 		Host.Start(2);
 		Assert.Equal("hidden, 0, 1, 2, 3, 4, 5, 6, 7, hidden", Watch(6, bubble));
 		Assert.Equal((Find("Mascot").transform.position + new Vector3(0.9f, 2.17f, -0.7f)).ToString(), Find("Bubble").transform.position.ToString());
@@ -242,7 +242,7 @@ public class SelectorTests : HostTest
 	[Fact]
 	public void CryingCharacterCriesWhileTheMascotIsNear()
 	{
-		Func<string> mood = () => Clip("Crying character") + (Look("Tears").enabled ? " in tears" : "");
+		Func<string> mood = () => Clip("Crying character") + (Shown("Tears") ? " in tears" : "");
 		Host.Start(2);
 		Host.Wait(1.2f);
 		Assert.Null(Find("Basket"));
@@ -263,7 +263,7 @@ public class SelectorTests : HostTest
 		Host.Wait(4);
 		Assert.Equal("(-260.5, 1.0, 5.0)", Find("Crying character").transform.position.ToString());
 		Assert.Equal("dance", Clip("Crying character"));
-		Assert.True(Look("Basket").enabled);
-		Assert.False(Look("Tears").enabled);
+		Assert.True(Shown("Basket"));
+		Assert.False(Shown("Tears"));
 	}
 }
