@@ -758,10 +758,10 @@ public class MenuManager : MonoBehaviour
 				{
 					naviBackRender.enabled=false;
 				
-					// Only ids 10 and 12 lead back to the main menu; with any other value the
-					// state stays in ENDOPTIONSMENU.
+					// Ids 2, 10 and 12 lead back to the main menu.
 					switch(mMenuSelect)
 					{
+					case 2:
 					case 10:
 						StartMainMenu();
 						break;

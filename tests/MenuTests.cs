@@ -134,8 +134,11 @@ public class MenuTests : HostTest
 		Assert.True(Shown("Studio logo"));
 	}
 
-	[Fact]
-	public void OptionsSwitchMusicAndEffects()
+	// The options leave by the back button or by the Options button, which still shows.
+	[Theory]
+	[InlineData(BackX, NaviY)]
+	[InlineData(Column, OptionsY)]
+	public void OptionsSwitchMusicAndEffects(float x, float y)
 	{
 		ToMainMenu();
 		Choose(OptionsY, "Options");
@@ -152,10 +155,14 @@ public class MenuTests : HostTest
 		Host.Tap(Column, HelpY);
 		Assert.Equal(0, PlayerPrefs.GetInt("FX"));
 		Assert.Equal(0.125f, Row("FX button"));
-		Host.Tap(BackX, NaviY);
+		Host.Tap(x, y);
 		Host.Wait(1);
 		Assert.False(Shown("Back"));
 		Assert.True(Playing("Play", "appear"));
+		Host.Wait(1);
+		Host.Tap(Column, PlayY);
+		Host.Wait(1.6f);
+		Assert.Equal(65, Application.loadedLevel);
 	}
 
 	[Theory]
