@@ -2,6 +2,7 @@
 // one and runs frames as the commands on standard input ask, printing what a player would see.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Text;
 using UnityEngine;
 
@@ -183,12 +184,36 @@ public static class Host
 		return true;
 	}
 
+	// As Unity does, the host keeps PlayerPrefs between starts, in this file of the directory it runs from.
+	const string SaveFile = "PlayerPrefs.txt";
+
+	// A whole number is read as an int, any other value as a string.
+	static void ReadPrefs()
+	{
+		if (!File.Exists(SaveFile))
+			return;
+		foreach (string line in File.ReadAllLines(SaveFile))
+		{
+			int equals = line.IndexOf('=');
+			if (equals < 0)
+				continue;
+			string key = line.Substring(0, equals), value = line.Substring(equals + 1);
+			int number;
+			if (int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
+				PlayerPrefs.SetInt(key, number);
+			else
+				PlayerPrefs.SetString(key, value);
+		}
+	}
+
 	static void Main(string[] args)
 	{
+		ReadPrefs();
 		Start(args.Length > 0 ? int.Parse(args[0]) : 0);
 		string line;
 		while ((line = Console.ReadLine()) != null && Command(line))
 		{
 		}
+		File.WriteAllText(SaveFile, Prefs());
 	}
 }
