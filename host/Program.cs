@@ -110,7 +110,7 @@ public static class Host
 			string alpha = r.material.GetColor("_Color").a.ToString("0.00", CultureInfo.InvariantCulture);
 			if (alpha != "1.00")
 				text.Append(" alpha " + alpha);
-			text.AppendLine();
+			text.AppendLine(" at " + r.transform.position);
 		}
 		foreach (Animation a in All(typeof(Animation)))
 			foreach (AnimationState state in a)
