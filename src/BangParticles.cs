@@ -6,11 +6,10 @@ using UnityEngine;
 public class BangParticles : MonoBehaviour {
 
     /// <summary>
-    /// lifeTime is never assigned, so it stays 0 and emission stops on the first unpaused frame
-    /// after one second of game time.
+    /// Emission stays on for lifeTime seconds of game time after each Emit.
     /// </summary>
     private float startTime = 1.0f;
-    private float lifeTime;
+    private float lifeTime = 0.35f;
 
     private static BangParticles mInstance;
     public static BangParticles Instance
@@ -19,7 +18,7 @@ public class BangParticles : MonoBehaviour {
         {
             if (mInstance == null)
             {
-                mInstance = new BangParticles();
+                mInstance = (BangParticles)FindObjectOfType(typeof(BangParticles));
             }
             return mInstance;
         }
@@ -40,6 +39,7 @@ public class BangParticles : MonoBehaviour {
 
         transform.position = targetPosition;
 
+        startTime = Time.time;
         particleEmitter.emit = true;
     }
 

@@ -39,7 +39,7 @@ public class BlueFilter : MonoBehaviour
         {
             if (mInstance == null)
             {
-                mInstance = new BlueFilter();
+                mInstance = (BlueFilter)FindObjectOfType(typeof(BlueFilter));
             }
             return mInstance;
         }
@@ -154,10 +154,14 @@ public class BlueFilter : MonoBehaviour
                 case (int)STATE.ISDEAD:
                     {
                         // With looping on, the cycle restarts from the wait, using the time left
-                        // over from the previous cycle.
+                        // over from the previous cycle; otherwise the effect ends.
                         if (isLooping)
                         {
                             mState = (int)STATE.WAITING_TO_START;
+                        }
+                        else
+                        {
+                            mIsActive = false;
                         }
 						mRenderer.enabled = false;
                     } break;

@@ -19,7 +19,7 @@ public class FallInWaterManager : MonoBehaviour {
 	{
 		get {
 			if (mInstance == null) 
-				mInstance = new FallInWaterManager ();
+				mInstance = (FallInWaterManager)FindObjectOfType (typeof(FallInWaterManager));
 			
 			return mInstance;
 		}
@@ -108,7 +108,7 @@ public class FallInWaterManager : MonoBehaviour {
 				mRenderer.enabled = false;
 
 				// Samples frame 0 so the next Play starts from the initial pose.
-				gameObject.SampleAnimation(mAnimation.clip, 0);
+				mAnimation.gameObject.SampleAnimation(mAnimation [animationName].clip, 0);
 			
 				mIsActive = false;
 				return;
@@ -133,7 +133,7 @@ public class FallInWaterManager : MonoBehaviour {
 				PlayerStatus.Instance.Kill ();
 				mRenderer.enabled = false;
 
-				gameObject.SampleAnimation(mAnimation.clip, 0);
+				mAnimation.gameObject.SampleAnimation(mAnimation [animationName].clip, 0);
 				
 				mIsActive = false;
 			}

@@ -37,7 +37,7 @@ public class Ploufplus : MonoBehaviour
 		{
 			if(mInstance==null)
 			{
-				mInstance = new Ploufplus();
+				mInstance = (Ploufplus)FindObjectOfType(typeof(Ploufplus));
 			}
 			return mInstance;
 		}
@@ -109,7 +109,7 @@ public class Ploufplus : MonoBehaviour
 			{
 				mRenderer.enabled=false;
 				// Rewinds to frame 0 after hiding so the next Play starts from a clean pose.
-				gameObject.SampleAnimation(mAnimation.clip,0f);
+				mAnimation.gameObject.SampleAnimation(mAnimation[animationName].clip,0f);
 				mIsActive=false;
 			}
 		}

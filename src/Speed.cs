@@ -92,11 +92,11 @@ public class Speed : MonoBehaviour {
 		{
 			if(changeWay)
 			{
-				renderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(1.0f, 0.0f, mTranslateTime / animationLength)));
+				mRenderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(1.0f, 0.0f, mTranslateTime / animationLength)));
 			}
 			else
 			{
-				renderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(0.0f, 1.0f, mTranslateTime / animationLength)));
+				mRenderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(0.0f, 1.0f, mTranslateTime / animationLength)));
 			}
 			
 			// Wraps to stay in 0 to animationLength, e.g. length 1 and time 1.02 gives 0.02,
@@ -163,11 +163,14 @@ public class Speed : MonoBehaviour {
 				mRenderer.material.SetColor("_Color", c1);
 				break;
 			case (int)STATE.ISDEAD:
-				// Without isLooping the state stays ISDEAD and the renderer is disabled every
-				// frame until Play is called again.
+				// Without isLooping the effect ends and stays hidden until Play is called again.
 				if(isLooping)
 				{
 					mState = (int)STATE.WAITING_TO_START;
+				}
+				else
+				{
+					mIsActive = false;
 				}
 				mRenderer.enabled = false;
 			break;

@@ -24,11 +24,10 @@ public class Speed2 : MonoBehaviour {
 	{
 		get
 		{
-			// When no Speed2 has woken yet, a new instance is made directly with new instead of
-			// being taken from the scene.
+			// When no Speed2 has woken yet, the scene's one is looked up.
 			if(mInstance == null)
 			{
-				mInstance = new Speed2();
+				mInstance = (Speed2)FindObjectOfType(typeof(Speed2));
 			}
 			return mInstance;
 		}
@@ -98,11 +97,11 @@ public class Speed2 : MonoBehaviour {
 		{
 			if(changeWay)
 			{
-				renderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(1.0f, 0.0f, mTranslateTime / animationLength)));
+				mRenderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(1.0f, 0.0f, mTranslateTime / animationLength)));
 			}
 			else
 			{
-				renderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(0.0f, 1.0f, mTranslateTime / animationLength)));
+				mRenderer.material.SetTextureOffset("_MainTex", new Vector2(0.0f, Mathf.Lerp(0.0f, 1.0f, mTranslateTime / animationLength)));
 			}
 			
 			// Wraps into 0 to animationLength so the offset lerp keeps repeating.
@@ -166,11 +165,15 @@ public class Speed2 : MonoBehaviour {
 				mRenderer.material.SetColor("_Color", c1);
 				break;
 			case (int)STATE.ISDEAD:
-				// With isLooping the cycle restarts from the waiting delay; otherwise it stays
-				// hidden.
+				// With isLooping the cycle restarts from the waiting delay; otherwise the effect
+				// ends and stays hidden.
 				if(isLooping)
 				{
 					mState = (int)STATE.WAITING_TO_START;
+				}
+				else
+				{
+					mIsActive = false;
 				}
 				mRenderer.enabled = false;
 			break;

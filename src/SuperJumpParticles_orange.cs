@@ -13,7 +13,7 @@ public class SuperJumpParticles_orange : MonoBehaviour {
 		{
 			if(mInstance == null)
 			{
-				mInstance = new SuperJumpParticles_orange();
+				mInstance = (SuperJumpParticles_orange)FindObjectOfType(typeof(SuperJumpParticles_orange));
 			}
 			return mInstance;
 		}

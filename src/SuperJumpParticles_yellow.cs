@@ -11,7 +11,7 @@ public class SuperJumpParticles_yellow : MonoBehaviour {
 		{
 			if(mInstance == null)
 			{
-				mInstance = new SuperJumpParticles_yellow();
+				mInstance = (SuperJumpParticles_yellow)FindObjectOfType(typeof(SuperJumpParticles_yellow));
 			}
 			return mInstance;
 		}

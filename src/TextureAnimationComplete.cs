@@ -115,9 +115,8 @@ public class TextureAnimationComplete : MonoBehaviour
                 index = 0;
                 indexU = 0;
                 indexV = 0;
-                // An offset y of 0.75 is the top-left tile only for a 4-row sheet; the first-frame
-                // states use the same fixed value.
-                offset = new Vector2(0, 0.75f);
+                // The top-left tile, as in the first-frame states.
+                offset = new Vector2(0, 1.0f - mSize.y);
 
                 mRenderer.material.SetTextureOffset("_MainTex", offset);
                 mCurrentTime = 0.0f;
@@ -152,7 +151,7 @@ public class TextureAnimationComplete : MonoBehaviour
                 index = 0;
                 indexU = 0;
                 indexV = 0;
-                offset = new Vector2(0, 0.75f);
+                offset = new Vector2(0, 1.0f - mSize.y);
 
                 mRenderer.material.SetTextureOffset("_MainTex", offset);
                 // The hold lasts clampFirstFrame minus one frame, since ANIMATION shows frame 0
@@ -180,7 +179,7 @@ public class TextureAnimationComplete : MonoBehaviour
                 index = 0;
                 indexU = 0;
                 indexV = 0;
-                offset = new Vector2(0, 0.75f);
+                offset = new Vector2(0, 1.0f - mSize.y);
 
                 mRenderer.material.SetTextureOffset("_MainTex", offset);
                 if (mCurrentTime >= clampFirstFrame - mFrameRate)
@@ -197,6 +196,7 @@ public class TextureAnimationComplete : MonoBehaviour
                         }
                     }
                     mCurrentTime -= (clampFirstFrame - mFrameRate);
+                    mCurrentFadingTime = 0.0f;
                     mState = (int)ANIMATION_STATE.ANIMATION;
                 }
                 break;
@@ -319,7 +319,7 @@ public class TextureAnimationComplete : MonoBehaviour
                     }
                     if (mCurrentTime >= animationLength - mFrameRate)
                     {
-                        if(loopCount > 0)
+                        if(mCurrentTime >= animationLength && loopCount > 0)
                         {
                             loopCount--;
                             if(loopCount == 0)
@@ -328,8 +328,8 @@ public class TextureAnimationComplete : MonoBehaviour
                                 break;
                             }
                         }
-                        // Without a first-frame hold it waits for the full length before going
-                        // forward, so frame 0 is held one extra frame time.
+                        // Without a first-frame hold it waits for the full length before counting
+                        // the loop and going forward, so frame 0 is held one extra frame time.
                         if (mCurrentTime >= animationLength)
                         {
                             mCurrentTime -= animationLength;
@@ -361,13 +361,13 @@ public class TextureAnimationComplete : MonoBehaviour
                 }
                 else
                 {
-                    // When not reversing, alpha falls as the hold ends, using fadeBeginning as the
+                    // When not reversing, alpha falls as the hold ends, using fadeEnding as the
                     // fade length.
                     float timeElapsed = clampLastFrame - mCurrentTime;
-                    if(timeElapsed < fadeBeginning)
+                    if(timeElapsed < fadeEnding)
                     {
                         Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeBeginning);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeEnding);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                     }

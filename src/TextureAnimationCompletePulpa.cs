@@ -102,9 +102,8 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			index = 0;
 			col = 0;
 			row = 0;
-			// An offset of 0.75 on y puts the first frame in the top row only when the sheet has 4
-			// rows.
-			offset = new Vector2(0, 0.75f);
+			// The first frame sits in the top row.
+			offset = new Vector2(0, 1.0f - mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			
 			mCurrentTime = 0;
@@ -141,7 +140,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			index = 0;
 			col = 0;
 			row = 0;
-			offset = new Vector2(0, 0.75f);
+			offset = new Vector2(0, 1.0f - mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			
 			// The hold already includes one frame of the forward pass, so only the extra time is
@@ -168,7 +167,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			index = 0;
 			col = 0;
 			row = 0;
-			offset = new Vector2(0, 0.75f);
+			offset = new Vector2(0, 1.0f - mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			
 			if(mCurrentTime >= clampFirstFrame - mFrameRate)
@@ -186,6 +185,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 				}
 				
 				mCurrentTime-= (clampFirstFrame - mFrameRate);
+				mCurrentFadingTime = 0;
 				mState = (int)ANIMATION_STATE.ANIMATION;
 			}
 			break;
@@ -329,7 +329,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 				
 				if(mCurrentTime >= animationLength - mFrameRate)
 				{
-					if(loopCount > 0)
+					if(mCurrentTime >= animationLength && loopCount > 0)
 					{
 						loopCount--;
 						if(loopCount == 0)
@@ -377,10 +377,10 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			else
 			{
 				float val = clampLastFrame - mCurrentTime;
-				if(val < fadeBeginning)
+				if(val < fadeEnding)
 				{
 					Color col2 = Color.white;
-					float val2 = Mathf.Lerp(0, 1.0f, (val / fadeBeginning));
+					float val2 = Mathf.Lerp(0, 1.0f, (val / fadeEnding));
 					col2.a = val2;
 					
 					mRenderer.material.SetColor("_Color", col2);

@@ -74,7 +74,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 			index = 0;
 			col = 0;
 			row = 0;
-			offset = new Vector2(0, 0);
+			offset = new Vector2(0, 1.0f - mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			// The hold covers one frame of the pass, so only its extra time is waited. The
 			// leftover is carried into the pass.
@@ -88,7 +88,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				index = 0;
 				col = 0;
 				row = 0;
-				offset = new Vector2(0, 0);
+				offset = new Vector2(0, 1.0f - mSize.y);
 				mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(mCurrentTime >= clampFirstFrameLength - mFrameRate)
 				{
@@ -110,9 +110,9 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				index = (int)(mCurrentTime/mFrameRate);
 				col = index % uvAnimationTileX;
 				row = index / uvAnimationTileX; 
-				// Uses row times frame height, not (row + 1). Row 0 gives 1.0, which is wrapped to
-				// 0 below.
-				offset = new Vector2(col * mSize.x, 1.0f - row * mSize.y);
+				// Rows are counted from the top while UV y grows upward, so row 0 gives 1 minus one
+				// frame height.
+				offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
 				if(offset.y == 1.0f)
 				{
 					offset.y = 0;
@@ -139,7 +139,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 			index = (int)((animationLength - mCurrentTime)/mFrameRate);
 			col = index % uvAnimationTileX;
 			row = index / uvAnimationTileX; 
-			offset = new Vector2(col * mSize.x, 1.0f - row * mSize.y);
+			offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
 			if(offset.y == 1.0f)
 			{
 				offset.y = 0;
@@ -156,8 +156,8 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				else
 				{
 					// A loopCount of zero or less never ends. A positive count ends play after
-					// that many cycles.
-					if(loopCount > 0)
+					// that many cycles, counted when the pass is over.
+					if(mCurrentTime >= animationLength && loopCount > 0)
 					{
 						loopCount--;
 						if(loopCount == 0)
@@ -178,7 +178,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				index = uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore - 1;
 				col = index % uvAnimationTileX;
 				row = index / uvAnimationTileX; 
-				offset = new Vector2(col * mSize.x, 1.0f - row * mSize.y);
+				offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
 				if(offset.y == 1.0f)
 				{
 					offset.y = 0;

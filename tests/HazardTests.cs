@@ -15,12 +15,15 @@ public class HazardTests : HostTest
 		Assert.Equal("wood jump 1", Find("Player").audio.clip.name);
 		float x = Player.position.x;
 		bool deathClips = false;
+		int emitting = 0;
 		for (int i = 0; i < 90 && State == 4; i++)
 		{
 			Host.Wait(1 / 30f);
 			deathClips |= Playing("Player", "death1") || Playing("Player", "death3");
+			emitting += Find("Bang particles").particleEmitter.emit ? 1 : 0;
 		}
 		Assert.True(deathClips);
+		Assert.True(emitting > 5);
 		Assert.True(Player.position.x > x + 2);
 		Assert.Equal(5, State);
 		Assert.True(Playing("Bulba effect", "mort"));

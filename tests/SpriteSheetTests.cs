@@ -9,9 +9,11 @@ using Xunit;
 public class SpriteSheetTests : HostTest
 {
 	// Each frame from the level's start: the renderer's texture offset, and its alpha (-1 while hidden).
-	static List<(Vector2 offset, double alpha)> Sample(string name, float seconds)
+	// The sheet's settings may be changed before its first frame.
+	static List<(Vector2 offset, double alpha)> Sample(string name, float seconds, Action<dynamic> setUp = null)
 	{
 		Host.Start(3);
+		setUp?.Invoke(Find(name).GetComponent<MonoBehaviour>());
 		var seen = new List<(Vector2, double)>();
 		for (int frame = (int)Math.Round(seconds * 30); frame > 0; frame--)
 		{
@@ -62,9 +64,9 @@ public class SpriteSheetTests : HostTest
 		Assert.Equal(15, tiles[0].frames);
 		Assert.Equal(17, tiles[15].frames);
 		// Fade in over the first hold; the last hold starts faded and fades in again; the first hold
-		// on the way back fades out. The second cycle starts from that fade and ends at alpha 0.
+		// on the way back fades out. The second cycle fades in from transparent again and ends at alpha 0.
 		Assert.Equal(new[] { 0, 0.17, 0.33, 0.5, 0.67, 0.83, 0.29, 0.46, 0.63, 0.79, 0.96, 0.9, 0.73, 0.56, 0.4, 0.23,
-			0.4, 0.56, 0.73, 0.9, 0.96, 0.79, 0.62, 0.46, 0.29, 0 }, Runs(seen.Select(s => s.alpha)).Select(a => a.value));
+			0, 0.17, 0.33, 0.5, 0.67, 0.83, 0.23, 0.4, 0.56, 0.73, 0.9, 0.96, 0.79, 0.62, 0.46, 0.29, 0 }, Runs(seen.Select(s => s.alpha)).Select(a => a.value));
 	}
 
 	[Fact]
@@ -83,11 +85,61 @@ public class SpriteSheetTests : HostTest
 	public void TorchPlaysThereAndBackThreeTimesThenHides()
 	{
 		var seen = Sample("Torch", 8);
-		var tiles = Runs(seen.Select(s => s.offset));
-		Assert.Equal(BackAndForth(Tiles(0, 0.75f, 0.5f, 0.25f), 3), tiles.Select(t => t.value));
-		Assert.Equal(9, tiles[0].frames);
+		// Its first frame shows before it sets a tile.
+		var tiles = Runs(seen.Skip(1).Select(s => s.offset));
+		Assert.Equal(BackAndForth(Tiles(0.75f, 0.5f, 0.25f, 0), 3), tiles.Select(t => t.value));
+		Assert.Equal(8, tiles[0].frames);
 		Assert.Equal(11, tiles[15].frames);
 		Assert.Equal(new[] { 1.0, -1 }, Runs(seen.Select(s => s.alpha)).Select(a => a.value));
+	}
+
+	[Theory]
+	[InlineData("Sparkle")]
+	[InlineData("Firefly")]
+	[InlineData("Torch")]
+	public void SheetsOfTwoRowsStartAtTheTopLeftTileAndPlayInOrder(string name)
+	{
+		var seen = Sample(name, 1.5f, sheet => sheet.uvAnimationTileY = 2);
+		var order = Enumerable.Range(0, 8).Select(i => new Vector2(i % 4 * 0.25f, i < 4 ? 0.5f : 0));
+		// The torch's first frame shows before it sets a tile.
+		Assert.Equal(order, Runs(seen.Skip(name == "Torch" ? 1 : 0).Select(s => s.offset)).Select(t => t.value).Take(8));
+	}
+
+	[Theory]
+	[InlineData("Sparkle")]
+	[InlineData("Firefly")]
+	[InlineData("Torch")]
+	public void PlayingBackWithoutAFirstFrameHoldCountsEachCycleOnce(string name)
+	{
+		var seen = Sample(name, 6, sheet =>
+		{
+			if (name == "Torch")
+				sheet.clampFirstFrame = false;
+			else
+				sheet.clampFirstFrame = 0f;
+			sheet.reverse = true;
+			sheet.loopCount = 2;
+		});
+		Assert.Equal(2, Runs(seen.Select(s => s.offset)).Count(t => t.value.Equals(new Vector2(0.75f, 0))));
+	}
+
+	[Theory]
+	[InlineData("Sparkle")]
+	[InlineData("Firefly")]
+	public void LastFrameHoldFadesOutOverTheEndingFade(string name)
+	{
+		var seen = Sample(name, 2, sheet =>
+		{
+			sheet.reverse = false;
+			sheet.fadeEnding = 0.4f;
+		});
+		// The last tile's hold ends with its alpha falling each frame down to 0.
+		var last = new Vector2(0.75f, 0);
+		var held = seen.SkipWhile(s => !s.offset.Equals(last)).TakeWhile(s => s.offset.Equals(last)).Select(s => s.alpha).ToList();
+		var fade = held.Take(held.IndexOf(0) + 1).TakeLast(9).ToList();
+		Assert.Equal(9, fade.Count);
+		for (int i = 1; i < fade.Count; i++)
+			Assert.True(fade[i] < fade[i - 1]);
 	}
 
 	[Fact]

@@ -52,6 +52,12 @@ namespace UnityEngine
 			return (Object[])result;
 		}
 
+		public static Object FindObjectOfType(Type type)
+		{
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
+		}
+
 		internal virtual Object Copy() { return (Object)MemberwiseClone(); }
 	}
 
