@@ -283,9 +283,9 @@ public class ControllerManager : MonoBehaviour
       {
         mShadowRenderer = (Renderer)mShadowTransform.GetComponentInChildren(typeof(Renderer));
       }
-    }
 
-    mShadowUp = mShadowTransform.up;
+      mShadowUp = mShadowTransform.up;
+    }
 
     mAnimation = animation;
     if (mAnimation == null)
@@ -676,21 +676,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -714,21 +714,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -747,21 +747,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -779,21 +779,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -814,21 +814,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -845,21 +845,21 @@ public class ControllerManager : MonoBehaviour
           switch (PlayerStatus.Instance.mGroundType)
           {
             case 0:
-              audio.clip = normalJump[Random.Range(0, normalJump.Length - 1)];
+              audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 1:
-              audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+              audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
             case 2:
-              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length - 1)];
+              audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
@@ -896,8 +896,8 @@ public class ControllerManager : MonoBehaviour
         else
         {
           PlayerStatus.Instance.MakeBigJump();
-          mAnimation.Play(mBigJumpAnimation[Random.Range(0, 1)].name);
-          audio.clip = superJump[Random.Range(0, superJump.Length - 1)];
+          mAnimation.Play(mBigJumpAnimation[Random.Range(0, 2)].name);
+          audio.clip = superJump[Random.Range(0, superJump.Length)];
           if (PlayerPrefs.GetInt("FX") == 1)
           {
             audio.Play();
@@ -1001,7 +1001,7 @@ public class ControllerManager : MonoBehaviour
     mJumpingReachedApex = false;
     mJumping = true;
 
-    mBlowAnimation = Random.Range(0, 1);
+    mBlowAnimation = Random.Range(0, 2);
     // The roll clip plays faster for stronger gusts.
     mWindJumpAnimation[mBlowAnimation].speed = power;
 
@@ -1035,7 +1035,7 @@ public class ControllerManager : MonoBehaviour
       Bang.Instance.Play(hit.gameObject.transform.position, transform.position.y + 1f);
       BangParticles.Instance.Emit(hit.gameObject.transform.position, transform.position.y + 0.5f);
 
-      audio.clip = woodJump[Random.Range(0, woodJump.Length - 1)];
+      audio.clip = woodJump[Random.Range(0, woodJump.Length)];
       if (PlayerPrefs.GetInt("FX") == 1)
       {
         audio.Play();
@@ -1090,7 +1090,10 @@ public class ControllerManager : MonoBehaviour
               pos.y = 3;
               this.transform.position = pos;
               this.transform.rotation = Quaternion.identity;
-              mShadowRenderer.enabled = false;
+              if (mShadowRenderer != null)
+              {
+                mShadowRenderer.enabled = false;
+              }
             }
           }
   }
@@ -1122,7 +1125,10 @@ public class ControllerManager : MonoBehaviour
 
     if (LevelStatus.Instance.IsWaiting)
     {
-      mShadowRenderer.enabled = false;
+      if (mShadowRenderer != null)
+      {
+        mShadowRenderer.enabled = false;
+      }
       return;
     }
 
@@ -1148,7 +1154,10 @@ public class ControllerManager : MonoBehaviour
     }
     else
     {
-      mShadowRenderer.enabled = false;
+      if (mShadowRenderer != null)
+      {
+        mShadowRenderer.enabled = false;
+      }
       Vector3 pos = this.transform.position;
       pos.y = 3;
       this.transform.position = pos;

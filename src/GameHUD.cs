@@ -68,7 +68,8 @@ public class GameHUD : MonoBehaviour
 
     private static GameHUD mInstance;
     /// <summary>
-    /// Returns the component that Awake registered in mInstance.
+    /// Returns the component that Awake registered in mInstance, or the scene's one when read
+    /// before that Awake.
     /// </summary>
     public static GameHUD Instance
     {
@@ -76,7 +77,7 @@ public class GameHUD : MonoBehaviour
         {
             if (mInstance == null)
             {
-                mInstance = new GameHUD();
+                mInstance = (GameHUD)FindObjectOfType(typeof(GameHUD));
             }
             return mInstance;
         }

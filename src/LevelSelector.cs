@@ -106,6 +106,10 @@ public class LevelSelector : MonoBehaviour
             }
             return;
         }
+        if (mustPlayLevel > 0)
+        {
+            return;
+        }
 
         if(!backButtonRenderer.enabled)
         {
@@ -145,6 +149,10 @@ public class LevelSelector : MonoBehaviour
                     mLastSelection = 100;
                     backButton.animation.Play("press");
                 }
+            }
+            else
+            {
+                mLastSelection = 0;
             }
         }
         else if (Input.GetMouseButtonUp(0))

@@ -74,6 +74,7 @@ public class PlateformMovement : MonoBehaviour
 		isWaiting=true;
 		currentBalizeID=0;
 		direction=-1;
+		currentTime=0;
 	}
 	
 	void Update ()	

@@ -66,6 +66,8 @@ public class PubManager : MonoBehaviour
 					mLastSelection=200;
 				}
 			}
+			else
+				mLastSelection=0;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{

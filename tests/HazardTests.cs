@@ -12,7 +12,7 @@ public class HazardTests : HostTest
 		Begin(3);
 		SteerTo(-6, 4, () => State == 4);
 		Assert.True(Shown("Bang") && Find("Bang particles").particleEmitter.particleCount > 0);
-		Assert.Equal("wood jump 1", Find("Player").audio.clip.name);
+		Assert.StartsWith("wood jump", Find("Player").audio.clip.name);
 		float x = Player.position.x;
 		bool deathClips = false;
 		int emitting = 0;
@@ -80,7 +80,7 @@ public class HazardTests : HostTest
 		PlayerPrefs.SetInt("FX", 1);
 		Begin(3);
 		SteerTo(-6, 20, () => State == 7);
-		Assert.True(Playing("Player", "rollvg"));
+		Assert.True(PlayingAny("Player", "rollvg", "rollvd"));
 		Assert.True(Find("Player").audio.isPlaying && Find("Player").audio.clip.name == "wind");
 		Assert.True(Find("Wind").particleEmitter.emit);
 		Assert.True(Find("Windmill").animation["spin"].speed > 1);
@@ -106,7 +106,7 @@ public class HazardTests : HostTest
 		{
 			Host.Wait(1 / 30f);
 			highest = System.Math.Max(highest, Player.position.y);
-			Assert.True(State == 13 || Playing("Player", "rollav") || State == 1);
+			Assert.True(State == 13 || PlayingAny("Player", "rollav", "rollar") || State == 1);
 		}
 		Host.Move(480, 320);
 		Assert.True(highest > 8);
