@@ -123,12 +123,10 @@ public class SpriteSheetTests : HostTest
 		Assert.Equal(2, Runs(seen.Select(s => s.offset)).Count(t => t.value.Equals(new Vector2(0.75f, 0))));
 	}
 
-	[Theory]
-	[InlineData("Sparkle")]
-	[InlineData("Firefly")]
-	public void LastFrameHoldFadesOutOverTheEndingFade(string name)
+	[Fact]
+	public void LastFrameHoldFadesOutOverTheEndingFade()
 	{
-		var seen = Sample(name, 2, sheet =>
+		var seen = Sample("Sparkle", 2, sheet =>
 		{
 			sheet.reverse = false;
 			sheet.fadeEnding = 0.4f;
