@@ -113,10 +113,6 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				// Rows are counted from the top while UV y grows upward, so row 0 gives 1 minus one
 				// frame height.
 				offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
-				if(offset.y == 1.0f)
-				{
-					offset.y = 0;
-				}
 				mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(clampLastFrame)
 				{
@@ -140,10 +136,6 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 			col = index % uvAnimationTileX;
 			row = index / uvAnimationTileX; 
 			offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
-			if(offset.y == 1.0f)
-			{
-				offset.y = 0;
-			}
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(clampFirstFrame)
 				{
@@ -179,10 +171,6 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				col = index % uvAnimationTileX;
 				row = index / uvAnimationTileX; 
 				offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
-				if(offset.y == 1.0f)
-				{
-					offset.y = 0;
-				}
 				mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(mCurrentTime >= clampLastFrameLength)
 				{

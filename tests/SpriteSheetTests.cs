@@ -38,10 +38,10 @@ public class SpriteSheetTests : HostTest
 		return runs;
 	}
 
-	// The 4 by 4 tiles in playing order, given the offset y of each row.
+	// The tiles of a 4-column sheet in playing order, given the offset y of each row.
 	static Vector2[] Tiles(params float[] rowY)
 	{
-		return Enumerable.Range(0, 16).Select(i => new Vector2(i % 4 * 0.25f, rowY[i / 4])).ToArray();
+		return Enumerable.Range(0, rowY.Length * 4).Select(i => new Vector2(i % 4 * 0.25f, rowY[i / 4])).ToArray();
 	}
 
 	// Forward through the tiles and back to the first, the given number of times.
@@ -100,9 +100,8 @@ public class SpriteSheetTests : HostTest
 	public void SheetsOfTwoRowsStartAtTheTopLeftTileAndPlayInOrder(string name)
 	{
 		var seen = Sample(name, 1.5f, sheet => sheet.uvAnimationTileY = 2);
-		var order = Enumerable.Range(0, 8).Select(i => new Vector2(i % 4 * 0.25f, i < 4 ? 0.5f : 0));
 		// The torch's first frame shows before it sets a tile.
-		Assert.Equal(order, Runs(seen.Skip(name == "Torch" ? 1 : 0).Select(s => s.offset)).Select(t => t.value).Take(8));
+		Assert.Equal(Tiles(0.5f, 0), Runs(seen.Skip(name == "Torch" ? 1 : 0).Select(s => s.offset)).Select(t => t.value).Take(8));
 	}
 
 	[Theory]
