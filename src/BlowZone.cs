@@ -29,7 +29,7 @@ public class BlowZone : MonoBehaviour
         {
             // Starts a push unless the player is already being blown by this same zone; a
             // different zone can take over.
-            if (PlayerStatus.Instance.State != (int)PlayerStatus.STATE.BLOWING || (PlayerStatus.Instance.State == (int)PlayerStatus.STATE.BLOWING && PlayerStatus.Instance.CurrentBlowZone != this))
+            if (PlayerStatus.Instance.State != (int)PLAYER_STATE.BLOWED || (PlayerStatus.Instance.State == (int)PLAYER_STATE.BLOWED && PlayerStatus.Instance.CurrentBlowZone != this))
             {
                 if (mIsActive)
                 {
@@ -52,7 +52,7 @@ public class BlowZone : MonoBehaviour
     {
         if (currentCollider.CompareTag("Player"))
         {
-            if (PlayerStatus.Instance.State != (int)PlayerStatus.STATE.BLOWING || (PlayerStatus.Instance.State == (int)PlayerStatus.STATE.BLOWING && PlayerStatus.Instance.CurrentBlowZone != this))
+            if (PlayerStatus.Instance.State != (int)PLAYER_STATE.BLOWED || (PlayerStatus.Instance.State == (int)PLAYER_STATE.BLOWED && PlayerStatus.Instance.CurrentBlowZone != this))
             {
                 if (mIsActive)
                 {

@@ -480,9 +480,9 @@ public class ControllerManager : MonoBehaviour
     mCameraTargetHeight = mGroundHeight + cameraOffset.y;
 
 
-    // When winning or being hit, the camera locks to ground height plus the offset.
-    if (PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_Win ||
-        PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_Hit)
+    // When in water or dead, the camera locks to ground height plus the offset.
+    if (PlayerStatus.Instance.State == (int)PLAYER_STATE.IN_WATER ||
+        PlayerStatus.Instance.State == (int)PLAYER_STATE.DEAD)
     {
       cameraTargetPos.y = mGroundHeight + cameraOffset.y;
     }
@@ -531,7 +531,7 @@ public class ControllerManager : MonoBehaviour
     {
       switch (PlayerStatus.Instance.State)
       {
-        case (int)PlayerStatus.PlayerState.kPP_Dead:
+        case (int)PLAYER_STATE.ENNEMI_HIT:
 
           // The death fall replays until clip 30 has finished once. After that, it is left on its
           // last frame.
@@ -540,24 +540,24 @@ public class ControllerManager : MonoBehaviour
 
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_CaughtByWind:
+        case (int)PLAYER_STATE.BLOWED:
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_NoHor:
+        case (int)PLAYER_STATE.BLOWED_END:
           // Wind clip index = 12 + 4 * mBlowAnimation + phase offset. Blow 0 gives 12..15 (left)
           // and blow 1 gives 16..19 (right).
           mAnimation.Play(mJumpAnimationList[12 + mBlowAnimation * 4 + 3].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION:
           mAnimation.Play(mJumpAnimationList[7].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_WoodJump:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_END:
           mAnimation.Play(mJumpAnimationList[7].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_BigJump:
+        case (int)PLAYER_STATE.BIG_JUMP:
           break;
 
         default:
@@ -569,28 +569,28 @@ public class ControllerManager : MonoBehaviour
     {
       switch (PlayerStatus.Instance.State)
       {
-        case (int)PlayerStatus.PlayerState.kPP_Dead:
+        case (int)PLAYER_STATE.ENNEMI_HIT:
 
           if (mJumpAnimationList[30].normalizedTime < 1.0f)
             mAnimation.Play(mJumpAnimationList[28].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_CaughtByWind:
+        case (int)PLAYER_STATE.BLOWED:
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_NoHor:
+        case (int)PLAYER_STATE.BLOWED_END:
           mAnimation.Play(mJumpAnimationList[12 + mBlowAnimation * 4 + 1].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION:
           mAnimation.Play(mJumpAnimationList[5].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_WoodJump:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_END:
           mAnimation.Play(mJumpAnimationList[5].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_BigJump:
+        case (int)PLAYER_STATE.BIG_JUMP:
           break;
 
         default:
@@ -607,26 +607,26 @@ public class ControllerManager : MonoBehaviour
 
       switch (PlayerStatus.Instance.State)
       {
-        case (int)PlayerStatus.PlayerState.kPP_Dead:
+        case (int)PLAYER_STATE.ENNEMI_HIT:
           mAnimation.Play(mJumpAnimationList[29].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_CaughtByWind:
+        case (int)PLAYER_STATE.BLOWED:
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_NoHor:
+        case (int)PLAYER_STATE.BLOWED_END:
           mAnimation.Play(mJumpAnimationList[12 + mBlowAnimation * 4 + 2].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION:
           mAnimation.Play(mJumpAnimationList[6].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_WoodJump:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_END:
           mAnimation.Play(mJumpAnimationList[6].name);
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_BigJump:
+        case (int)PLAYER_STATE.BIG_JUMP:
           break;
 
         default:
@@ -652,10 +652,10 @@ public class ControllerManager : MonoBehaviour
 
       switch (PlayerStatus.Instance.State)
       {
-        case (int)PlayerStatus.PlayerState.kPP_EndGame:
+        case (int)PLAYER_STATE.LEVEL_FINISHED:
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_Dead:
+        case (int)PLAYER_STATE.ENNEMI_HIT:
 
           mAnimation.Play(mJumpAnimationList[31].name);
           BulbaEffectManager.Instance.PlayDeath();
@@ -664,7 +664,7 @@ public class ControllerManager : MonoBehaviour
 
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_CaughtByWind:
+        case (int)PLAYER_STATE.BLOWED:
           mAnimation.Stop();
           mAnimation.Play(mJumpAnimationList[12 + mBlowAnimation * 4].name);
 
@@ -704,7 +704,7 @@ public class ControllerManager : MonoBehaviour
 
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_NoHor:
+        case (int)PLAYER_STATE.BLOWED_END:
           mAnimation.Play(mJumpAnimationList[12 + mBlowAnimation * 4].name);
 
           PlayerStatus.Instance.EndEffect();
@@ -740,7 +740,7 @@ public class ControllerManager : MonoBehaviour
 
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION:
           mAnimation.Play(mJumpAnimationList[4].name);
 
           BulbaEffectManager.Instance.PlayJump();
@@ -771,7 +771,7 @@ public class ControllerManager : MonoBehaviour
           }
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_WoodJump:
+        case (int)PLAYER_STATE.SPECIAL_JUMP_END:
           mAnimation.Play(mJumpAnimationList[4].name);
 
           BulbaEffectManager.Instance.PlayJump();
@@ -804,7 +804,7 @@ public class ControllerManager : MonoBehaviour
 
           break;
 
-        case (int)PlayerStatus.PlayerState.kPP_BigJump:
+        case (int)PLAYER_STATE.BIG_JUMP:
           BulbaEffectManager.Instance.PlayJump();
           SuperJumpParticles_orange.Instance.Emit(transform.position);
           SuperJumpParticles_yellow.Instance.Emit(transform.position);
@@ -881,15 +881,15 @@ public class ControllerManager : MonoBehaviour
   private void ApplyJumping()
   {
     // Jump! But only if the character is grounded and not dead
-    if (IsGrounded && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_Dead && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_Win && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_Hit)
+    if (IsGrounded && PlayerStatus.Instance.State != (int)PLAYER_STATE.ENNEMI_HIT && PlayerStatus.Instance.State != (int)PLAYER_STATE.IN_WATER && PlayerStatus.Instance.State != (int)PLAYER_STATE.DEAD)
     {
       // These states arm a jump that uses the bounce-pad factor on all three axes. Other grounded
       // states do a plain vertical jump.
-      if (PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_HasJumped ||
-          PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind ||
-          PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_BigJumpReady)
+      if (PlayerStatus.Instance.State == (int)PLAYER_STATE.SPECIAL_JUMP ||
+          PlayerStatus.Instance.State == (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION ||
+          PlayerStatus.Instance.State == (int)PLAYER_STATE.NEED_BIG_JUMP)
       {
-        if (PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_BigJumpReady)
+        if (PlayerStatus.Instance.State != (int)PLAYER_STATE.NEED_BIG_JUMP)
         {
           PlayerStatus.Instance.JumpAnimation();
         }
@@ -913,7 +913,7 @@ public class ControllerManager : MonoBehaviour
       }
       else
       {
-        if (PlayerStatus.Instance.State == (int)PlayerStatus.PlayerState.kPP_WoodJump)
+        if (PlayerStatus.Instance.State == (int)PLAYER_STATE.SPECIAL_JUMP_END)
         {
           PlayerStatus.Instance.EndEffect();
         }
@@ -944,14 +944,14 @@ public class ControllerManager : MonoBehaviour
 
     Vector3 scale = Vector3.one;
 
-    if (distToGround < blackShadowLimit && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_Hit)
+    if (distToGround < blackShadowLimit && PlayerStatus.Instance.State != (int)PLAYER_STATE.DEAD)
     {
       mShadowRenderer.enabled = true;
       // Close range: at a distance of 5 with a limit of 10, the scale is 0.5. At the ground the
       // scale is 1.
       scale *= Mathf.Lerp(1.00f, 0.0f, distToGround / blackShadowLimit);
     }
-    else if (distToGround < softShadowLimit && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_Hit)
+    else if (distToGround < softShadowLimit && PlayerStatus.Instance.State != (int)PLAYER_STATE.DEAD)
     {
       mShadowRenderer.enabled = true;
       // Far range: with limits 10 and 100, a distance of 55 gives a scale of 1.0. It reaches 2 at
@@ -965,11 +965,11 @@ public class ControllerManager : MonoBehaviour
 
     switch (PlayerStatus.Instance.State)
     {
-      case (int)PlayerStatus.PlayerState.kPP_Hit:
+      case (int)PLAYER_STATE.DEAD:
         mShadowRenderer.enabled = false;
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_EndGame:
+      case (int)PLAYER_STATE.LEVEL_FINISHED:
         mShadowRenderer.enabled = false;
         break;
     }
@@ -1115,7 +1115,7 @@ public class ControllerManager : MonoBehaviour
 
     // Once the end sequence has begun but the end state has not yet been reached, the player is
     // only held at height 3. No input, gravity or camera work happens.
-    if (willEnd && PlayerStatus.Instance.State != (int)PlayerStatus.PlayerState.kPP_EndGame)
+    if (willEnd && PlayerStatus.Instance.State != (int)PLAYER_STATE.LEVEL_FINISHED)
     {
       Vector3 pos = this.transform.position;
       pos.y = 3;
@@ -1165,26 +1165,26 @@ public class ControllerManager : MonoBehaviour
 
     switch (PlayerStatus.Instance.State)
     {
-      case (int)PlayerStatus.PlayerState.kPP_Dead:
+      case (int)PLAYER_STATE.ENNEMI_HIT:
 
-        // Dead, hit and win states ignore steering and only move along the jump speed. Only the
-        // dead case keeps the camera following.
+        // Enemy-hit, dead and in-water states ignore steering and only move along the jump speed.
+        // Only the enemy-hit case keeps the camera following.
         mController.Move(mGravitySpeed * Time.deltaTime);
         // Updates the camera's position relatively to the player's position
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_Hit:
+      case (int)PLAYER_STATE.DEAD:
 
         mController.Move(mGravitySpeed * Time.deltaTime);
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_Win:
+      case (int)PLAYER_STATE.IN_WATER:
 
         mController.Move(mGravitySpeed * Time.deltaTime);
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_CaughtByWind:
+      case (int)PLAYER_STATE.BLOWED:
 
         mController.Move((mExternalForce + mGravitySpeed + mJumpModificator) * Time.deltaTime);
         // The drift decays by a fraction dt per frame. At 60 fps it loses about 1.7% each frame,
@@ -1194,15 +1194,16 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_NoHor:
+      case (int)PLAYER_STATE.BLOWED_END:
 
-        // In the NoHor state the character moves but does not turn toward the direction of motion.
+        // In the BLOWED_END state the character moves but does not turn toward the direction of
+        // motion.
         mController.Move((mCurrentSpeed * step * mCurrentDirection + mGravitySpeed) * Time.deltaTime);
 
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_Idle:
+      case (int)PLAYER_STATE.WAITING_START:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1210,7 +1211,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_OtherJump:
+      case (int)PLAYER_STATE.PAUSED:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1218,7 +1219,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_Jump:
+      case (int)PLAYER_STATE.NORMAL:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1226,7 +1227,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_EndGame:
+      case (int)PLAYER_STATE.LEVEL_FINISHED:
         if (!willEnd)
         {
           // Turn accordingly to the movement
@@ -1255,7 +1256,7 @@ public class ControllerManager : MonoBehaviour
         }
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_HasJumped:
+      case (int)PLAYER_STATE.SPECIAL_JUMP:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1263,7 +1264,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_JumpAfterCaughtByWind:
+      case (int)PLAYER_STATE.SPECIAL_JUMP_ANIMATION:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1271,7 +1272,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_WoodJump:
+      case (int)PLAYER_STATE.SPECIAL_JUMP_END:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 
@@ -1279,7 +1280,7 @@ public class ControllerManager : MonoBehaviour
         UpdateCameraPosition();
         break;
 
-      case (int)PlayerStatus.PlayerState.kPP_BigJump:
+      case (int)PLAYER_STATE.BIG_JUMP:
         // Turn accordingly to the movement
         mController.transform.rotation = Quaternion.Slerp(mController.transform.rotation, Quaternion.LookRotation(mCurrentDirection), 0.2f);
 

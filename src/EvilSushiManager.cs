@@ -216,7 +216,7 @@ public class EvilSushiManager : MonoBehaviour {
 				break;
 		case (int)SUSHISTATE.END:
 				// AddItem runs once the KO animation has finished, until the level is done.
-				if(!animation.isPlaying && PlayerStatus.Instance.State != (int)PlayerStatus.STATE.ENDING)
+				if(!animation.isPlaying && PlayerStatus.Instance.State != (int)PLAYER_STATE.LEVEL_FINISHED)
 				{
 					PlayerStatus.Instance.AddItem();
 				}

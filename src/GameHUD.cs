@@ -1,5 +1,4 @@
 using UnityEngine;
-using STATE = PlayerStatus.STATE;
 
 /// <summary>
 /// Drives the start-of-level and end-of-level message sequences through the MENUSTATE machine in
@@ -361,10 +360,10 @@ public class GameHUD : MonoBehaviour
         {
             switch (PlayerStatus.Instance.State)
             {
-                // Player states IDLE and JUMPING run the start sequence. ENDING runs the end
-                // sequence.
-                case (int)STATE.IDLE:
-                case (int)STATE.JUMPING:
+                // Player states WAITING_START and PAUSED run the start sequence. LEVEL_FINISHED runs
+                // the end sequence.
+                case (int)PLAYER_STATE.WAITING_START:
+                case (int)PLAYER_STATE.PAUSED:
                     switch (currentState)
                     {
                         case (int)MENUSTATE.IDLE:
@@ -455,7 +454,7 @@ public class GameHUD : MonoBehaviour
                             break;
                     }
                     break;
-                case (int)STATE.ENDING:
+                case (int)PLAYER_STATE.LEVEL_FINISHED:
                     switch (currentState)
                     {
                         case (int)MENUSTATE.IDLE:

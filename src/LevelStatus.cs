@@ -183,7 +183,7 @@ public class LevelStatus : MonoBehaviour
 
         // The reset is delayed until both effect managers are inactive, so their effects can
         // finish first.
-        if (PlayerStatus.Instance.State == 5 && !FallInWaterManager.Instance.IsActive && !BulbaEffectManager.Instance.IsActive)
+        if (PlayerStatus.Instance.State == (int)PLAYER_STATE.DEAD && !FallInWaterManager.Instance.IsActive && !BulbaEffectManager.Instance.IsActive)
         {
             Reset();
         }

@@ -9,7 +9,7 @@ public class PlayerStatus : MonoBehaviour
 	const int STARTSTATE=0;
 	const int MOVINGSTATE=1;
 	const int NORMALSTATE=2;
-	const int INWATERSATE=3;
+	const int INWATERSTATE=3;
 	const int HITSTATE=4;
 	const int DEADSTATE=5;
 	const int LEVELDONE=6;
@@ -21,32 +21,6 @@ public class PlayerStatus : MonoBehaviour
 	const int MAKEJUMPSTATE1=12;
 	const int MAKEJUMPSTATE0=13;
 	const int PAUSESTATE=14;
-	
-	public enum PlayerState
-	{
-		kPP_Idle=STARTSTATE,
-		kPP_Jump=MOVINGSTATE,
-		kPP_OtherJump=NORMALSTATE,
-		kPP_Win=INWATERSATE,
-		kPP_Dead=HITSTATE,
-		kPP_Hit=DEADSTATE,
-		kPP_EndGame=LEVELDONE,
-		kPP_CaughtByWind=BLOWSTATE,
-		kPP_NoHor=FLYSTATE,
-		kPP_HasJumped=BEGINJUMPSTATE0,
-		kPP_JumpAfterCaughtByWind=BEGINJUMPSTATE1,
-		kPP_WoodJump=ENDJUMPSTATE,
-		kPP_BigJump=MAKEJUMPSTATE1,
-		kPP_BigJumpReady=MAKEJUMPSTATE0
-	}
-	
-	public enum STATE
-	{
-		IDLE=STARTSTATE,
-		JUMPING=NORMALSTATE,
-		ENDING=LEVELDONE,
-		BLOWING=BLOWSTATE
-	}
 	
 	static private PlayerStatus mInstance;
 	static public PlayerStatus Instance
@@ -203,7 +177,7 @@ public class PlayerStatus : MonoBehaviour
 	
 	public void FallInWater()
 	{
-		mState=INWATERSATE;
+		mState=INWATERSTATE;
 	}
 	
 	public void Blow(Vector3 blowDirection, float power, Vector3 distanceFromCenter,BlowZone currentBlowZone)
