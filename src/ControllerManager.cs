@@ -177,7 +177,7 @@ public class ControllerManager : MonoBehaviour
   /// </summary>
   public Vector3 gravity;
 
-  private int mLastState;
+  private int mLastGroundType;
   public Vector3 cameraOffset;
   public AudioClip[] normalJump;
   public AudioClip[] woodJump;
@@ -675,29 +675,29 @@ public class ControllerManager : MonoBehaviour
 
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              // Ground type 2 is a one-off set by a Respawn contact. After its sound has played,
+              // WOOD_COLLAPSE is a one-off set by a Respawn contact. After its sound has played,
               // the ground type saved just before that contact is put back.
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
 
@@ -713,27 +713,27 @@ public class ControllerManager : MonoBehaviour
 
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
 
@@ -746,27 +746,27 @@ public class ControllerManager : MonoBehaviour
           BulbaEffectManager.Instance.PlayJump();
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
           break;
@@ -778,27 +778,27 @@ public class ControllerManager : MonoBehaviour
 
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
 
@@ -813,27 +813,27 @@ public class ControllerManager : MonoBehaviour
 
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
           break;
@@ -844,27 +844,27 @@ public class ControllerManager : MonoBehaviour
 
           switch (PlayerStatus.Instance.mGroundType)
           {
-            case 0:
+            case (int)GROUND_TYPE.NORMAL:
               audio.clip = normalJump[Random.Range(0, normalJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 1:
+            case (int)GROUND_TYPE.WOOD:
               audio.clip = woodJump[Random.Range(0, woodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
               break;
-            case 2:
+            case (int)GROUND_TYPE.WOOD_COLLAPSE:
               audio.clip = fallingWoodJump[Random.Range(0, fallingWoodJump.Length)];
               if (PlayerPrefs.GetInt("FX") == 1)
               {
                 audio.Play();
               }
-              PlayerStatus.Instance.mGroundType = mLastState;
+              PlayerStatus.Instance.mGroundType = mLastGroundType;
               break;
           }
           break;
@@ -1048,9 +1048,9 @@ public class ControllerManager : MonoBehaviour
         script.Play();
 
         // Saves the current ground type so that the landing code can restore it after the one-shot
-        // type 2 sound.
-        mLastState = PlayerStatus.Instance.mGroundType;
-        PlayerStatus.Instance.mGroundType = 2;
+        // WOOD_COLLAPSE sound.
+        mLastGroundType = PlayerStatus.Instance.mGroundType;
+        PlayerStatus.Instance.mGroundType = (int)GROUND_TYPE.WOOD_COLLAPSE;
       }
       else
         if (hit.gameObject.CompareTag("Jumper"))

@@ -1,5 +1,5 @@
 /// <summary>
-/// Stored as a byte in PlayerStatus, so the order of these values matters.
+/// Stored as a number in PlayerStatus, so the order of these values matters.
 /// </summary>
 public enum GROUND_TYPE
 {

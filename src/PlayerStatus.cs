@@ -82,7 +82,7 @@ public class PlayerStatus : MonoBehaviour
 		mInitCameraPosition=Camera.main.transform.position;
 		mState=STARTSTATE;
 		mItemCount=0;
-		mGroundType=0;
+		mGroundType=(int)GROUND_TYPE.NORMAL;
 	}
 	
 	public void Reset()
@@ -93,7 +93,7 @@ public class PlayerStatus : MonoBehaviour
 		mAnimation.clip=mAnimation["normal1"].clip;
 		mAnimation.gameObject.SampleAnimation(mAnimation.clip,0.0f);
 		mState=NORMALSTATE;
-		mGroundType=0;
+		mGroundType=(int)GROUND_TYPE.NORMAL;
 		
 		Camera.main.transform.position=mInitCameraPosition;
 	}

@@ -8,7 +8,7 @@ public class WoodZone : MonoBehaviour {
         {
             // Entering sets wood ground; leaving always sets normal, so overlapping zones reset it
             // early.
-            PlayerStatus.Instance.mGroundType = (byte)GROUND_TYPE.WOOD;
+            PlayerStatus.Instance.mGroundType = (int)GROUND_TYPE.WOOD;
         }
 	}
 	
@@ -16,7 +16,7 @@ public class WoodZone : MonoBehaviour {
 	{
         if (collider.CompareTag("Player"))
         {
-            PlayerStatus.Instance.mGroundType = (byte)GROUND_TYPE.NORMAL;
+            PlayerStatus.Instance.mGroundType = (int)GROUND_TYPE.NORMAL;
         }
 	}	
 }
