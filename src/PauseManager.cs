@@ -37,7 +37,7 @@ public class PauseManager : MonoBehaviour
 
         // Uses the larger of the two ratios against a 480x320 base, so the UI covers the screen.
         // For example, on 960x480 the ratios are 2 and 1.5, so the factor is 2.
-        scaleFactor=(float)Screen.width / 480f;
+        scaleFactor=Screen.width / 480f;
 
         if (scaleFactor < Screen.height / 320f)
             scaleFactor = Screen.height / 320f;
@@ -109,7 +109,7 @@ public class PauseManager : MonoBehaviour
 		
         switch (state)
         {
-            case 0:
+            case (int)MENUSTATE.IDLE:
 			// Escape is ignored while the water-fall renderer is showing.
 			if(FallInWaterManager.Instance.mRenderer.enabled)
 				break;
@@ -145,18 +145,16 @@ public class PauseManager : MonoBehaviour
 				// release lands on the same button; releasing elsewhere cancels it.
 				if (Input.GetMouseButtonDown(0))
 				{
-					RaycastHit hit2 = new RaycastHit();
-					int mask2 = 1 << LayerMask.NameToLayer("ButtonPause");
-					Vector3 near2 = new Vector3();
-					near2 = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
-					Vector3 dir2 = new Vector3();
-					dir2 = near2 - Camera.main.transform.position;
+					RaycastHit hit = new RaycastHit();
+					int mask = 1 << LayerMask.NameToLayer("ButtonPause");
+					Vector3 near = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
+					Vector3 dir = near - Camera.main.transform.position;
 				
-					if (Physics.Raycast(Camera.main.transform.position, dir2, out hit2, 100, mask2))
+					if (Physics.Raycast(Camera.main.transform.position, dir, out hit, 100, mask))
 					{
 						// Every collider on the ButtonPause layer must carry a ButtonStatus
 						// component. IDs 0, 1 and 2 are resume, retry and quit.
-						int IDhit = ((ButtonStatus)(hit2.collider.gameObject.GetComponent(typeof(ButtonStatus)))).ID;
+						int IDhit = ((ButtonStatus)(hit.collider.gameObject.GetComponent(typeof(ButtonStatus)))).ID;
 						mMenuSelect = IDhit;
 						switch(IDhit)
 						{
@@ -180,16 +178,14 @@ public class PauseManager : MonoBehaviour
 				{
 					if (Input.GetMouseButtonUp(0))
 					{
-						RaycastHit hit2 = new RaycastHit();
-						int mask2 = 1 << LayerMask.NameToLayer("ButtonPause");
-						Vector3 near2 = new Vector3();
-						near2 = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
-						Vector3 dir2 = new Vector3();
-						dir2 = near2 - Camera.main.transform.position;
+						RaycastHit hit = new RaycastHit();
+						int mask = 1 << LayerMask.NameToLayer("ButtonPause");
+						Vector3 near = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
+						Vector3 dir = near - Camera.main.transform.position;
 					
-						if (Physics.Raycast(Camera.main.transform.position, dir2, out hit2, 100, mask2))
+						if (Physics.Raycast(Camera.main.transform.position, dir, out hit, 100, mask))
 						{
-							int IDhit = ((ButtonStatus)(hit2.collider.gameObject.GetComponent(typeof(ButtonStatus)))).ID;
+							int IDhit = ((ButtonStatus)(hit.collider.gameObject.GetComponent(typeof(ButtonStatus)))).ID;
 							if(IDhit==mMenuSelect)
 							{
 								mMenuSelect = IDhit;
