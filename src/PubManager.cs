@@ -48,13 +48,11 @@ public class PubManager : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0))
 		{
-			RaycastHit hit1 = new RaycastHit();
-			int mask1 = 1 << LayerMask.NameToLayer("Button");
-			Vector3 near1 = new Vector3();
-			near1 = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
-			Vector3 dir1 = new Vector3();
-			dir1 = near1 - transform.position; 
-			if (Physics.Raycast(transform.position, dir1, out hit1, 100, mask1))
+			RaycastHit hit = new RaycastHit();
+			int mask = 1 << LayerMask.NameToLayer("Button");
+			Vector3 near = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			Vector3 dir = near - transform.position; 
+			if (Physics.Raycast(transform.position, dir, out hit, 100, mask))
 			{
 				if(Input.mousePosition.x < Screen.width/3.0f)
 				{
@@ -71,13 +69,11 @@ public class PubManager : MonoBehaviour
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			RaycastHit hit1 = new RaycastHit();
-			int mask1 = 1 << LayerMask.NameToLayer("Button");
-			Vector3 near1 = new Vector3();
-			near1 = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
-			Vector3 dir1 = new Vector3();
-			dir1 = near1 - transform.position; 
-			if (Physics.Raycast(transform.position, dir1, out hit1, 100, mask1))
+			RaycastHit hit = new RaycastHit();
+			int mask = 1 << LayerMask.NameToLayer("Button");
+			Vector3 near = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			Vector3 dir = near - transform.position; 
+			if (Physics.Raycast(transform.position, dir, out hit, 100, mask))
 			{
 				if(mLastSelection==100)
 				{
