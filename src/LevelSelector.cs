@@ -125,11 +125,9 @@ public class LevelSelector : MonoBehaviour
             int mask = (1 << LayerMask.NameToLayer("Pancarte"));
             mask = mask | (1 << LayerMask.NameToLayer("Button"));
 
-            Vector3 screenPos = new Vector3();
-            screenPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+            Vector3 screenPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 
-            Vector3 dir = new Vector3();
-            dir = screenPos - transform.position;
+            Vector3 dir = screenPos - transform.position;
 
             if (Physics.Raycast(transform.position, dir, out hit, 100.0f, mask))
             {
@@ -161,11 +159,9 @@ public class LevelSelector : MonoBehaviour
             int mask = (1 << LayerMask.NameToLayer("Pancarte"));
             mask = mask | (1 << LayerMask.NameToLayer("Button"));
 
-            Vector3 screenPos = new Vector3();
-            screenPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+            Vector3 screenPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 
-            Vector3 dir = new Vector3();
-            dir = screenPos - transform.position;
+            Vector3 dir = screenPos - transform.position;
 
             if (Physics.Raycast(transform.position, dir, out hit, 100.0f, mask))
             {
