@@ -148,9 +148,7 @@ public class CameraDragging : MonoBehaviour {
             }
             else if (Input.GetMouseButton(0))
             {
-                Vector3 position = new Vector3();
-
-                position = transform.position;
+                Vector3 position = transform.position;
                 // Moving the pointer right scrolls left. Example: 8 pixels at speed 1 moves 2
                 // units.
                 mCurrentSpeed = (mLastPositionX - Input.mousePosition.x) / 4 * cameraSpeed;
@@ -173,9 +171,7 @@ public class CameraDragging : MonoBehaviour {
         {
 			// After release the speed eases toward zero at a rate set by cameraSmoothing.
 			mCurrentSpeed = Mathf.Lerp(mCurrentSpeed, 0, Time.deltaTime * cameraSmoothing);
-			Vector3 position = new Vector3();
-
-            position = transform.position;
+            Vector3 position = transform.position;
             position.x += mCurrentSpeed;
             if (position.x < minimumX)
             {

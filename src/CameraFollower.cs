@@ -63,8 +63,7 @@ public class CameraFollower : MonoBehaviour
 	public void ForcePositionX(float xPosition)
 	{
 		mTargetPositionX = xPosition;
-		Vector3 position = new Vector3();
-		position = transform.position;
+		Vector3 position = transform.position;
 		position.x = xPosition;
 		transform.position = position;
 	}
@@ -207,8 +206,7 @@ public class CameraFollower : MonoBehaviour
 					transform.rotation = Quaternion.Euler(new Vector3(0, 180, 0));
 				}
 
-				Vector3 position = new Vector3();
-				position = transform.position;
+				Vector3 position = transform.position;
 				// Eases toward the target, so it slows as it nears and relies on the 0.05
 				// tolerance.
 				position.x = Mathf.Lerp(position.x, mTargetPositionX, Time.deltaTime*speed);
