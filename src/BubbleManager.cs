@@ -12,7 +12,7 @@ public class BubbleManager : MonoBehaviour
 	public float animationLength = 1.0f;
 	public float timeToClamp = 1.0f;
 
-	private float framerate;
+	private float timePerTile;
 	private Vector2 currentTileSize;
 	private float currentTime;
 	public bool stopDrawing;
@@ -25,7 +25,7 @@ public class BubbleManager : MonoBehaviour
 		mInstance = this;
 
 		// Seconds per tile. Example: 4 by 2 tiles over 1 s gives 0.125 s each.
-		framerate = animationLength / (uvAnimationTileX * uvAnimationTileY);
+		timePerTile = animationLength / (uvAnimationTileX * uvAnimationTileY);
 		currentTileSize = new Vector2(1.0f/uvAnimationTileX, 1.0f/uvAnimationTileY);
 		renderer.enabled = false;
 	}
@@ -56,7 +56,7 @@ public class BubbleManager : MonoBehaviour
 			finalPosition.z-= 0.7f;
 			transform.position = finalPosition;
 
-			int xPos = (int) (currentTime / framerate);
+			int xPos = (int) (currentTime / timePerTile);
 			// The last tile is held for timeToClamp after the animation runs out.
 			if (xPos >= uvAnimationTileX*uvAnimationTileY)
 				xPos = uvAnimationTileX*uvAnimationTileY-1;

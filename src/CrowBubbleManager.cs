@@ -12,7 +12,7 @@ public class CrowBubbleManager : MonoBehaviour {
 	public float timeToClamp = 1.0f;
 	public GameObject objectToFollow;
 
-	private float framerate;
+	private float timePerTile;
 	private Vector2 currentTileSize;
 	private float currentTime;
 
@@ -34,7 +34,7 @@ public class CrowBubbleManager : MonoBehaviour {
 		mInstance = this;
 		
 		// Seconds per tile; with 4x2 tiles over 1 second each tile shows for 0.125 s.
-		framerate = animationLength / (uvAnimationTileX * uvAnimationTileY);
+		timePerTile = animationLength / (uvAnimationTileX * uvAnimationTileY);
 		currentTileSize = new Vector2 (1.0f/uvAnimationTileX, 1.0f/uvAnimationTileY);
 
 		renderer.enabled = false;
@@ -75,7 +75,7 @@ public class CrowBubbleManager : MonoBehaviour {
 			transform.position = newPosition;
 
 			// Tile Changes
-			int index = (int)(currentTime / framerate);
+			int index = (int)(currentTime / timePerTile);
 			// Holds the last tile for the extra timeToClamp seconds instead of running past the
 			// sheet.
 			if(index >= uvAnimationTileX*uvAnimationTileY)

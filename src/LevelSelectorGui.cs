@@ -34,7 +34,7 @@ public class LevelSelectorGui : MonoBehaviour
 	public GameObject handObject;
 	private Renderer handRenderer;
 	
-	private float framerate;
+	private float timePerTile;
 	
 	private Vector2 currentTileSize;
 	
@@ -70,7 +70,7 @@ public class LevelSelectorGui : MonoBehaviour
 		
 		// This is the share of normalized time per tile. A 4 x 2 sheet has 8 tiles, so each lasts
 		// 0.125.
-		framerate = 1.0f / (uvAnimationTileX * uvAnimationTileY);
+		timePerTile = 1.0f / (uvAnimationTileX * uvAnimationTileY);
 		
 		// A 4 x 2 sheet gives tiles of 0.25 by 0.5 in UV space.
 		currentTileSize = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
@@ -140,7 +140,7 @@ public class LevelSelectorGui : MonoBehaviour
         case (int)STATE.ANIMATION2:
 			// At normalizedTime 0.3, frame is 0.3 / 0.125 = 2, so X = 2, Y = 0 and the offset is
 			// (0.5, 0). Times of 1 or more clamp to the last tile.
-			int frame = (int)(this.handObject.animation["push"].normalizedTime / framerate);
+			int frame = (int)(this.handObject.animation["push"].normalizedTime / timePerTile);
 			
 			if(frame >= uvAnimationTileX * uvAnimationTileY)
 			{
@@ -177,7 +177,7 @@ public class LevelSelectorGui : MonoBehaviour
             }
             break;
         case (int)STATE.ANIMATION4:
-			int frame2 = (int)(this.handObject.animation["unleash"].normalizedTime / framerate);
+			int frame2 = (int)(this.handObject.animation["unleash"].normalizedTime / timePerTile);
 			
 			if(frame2 >= uvAnimationTileX * uvAnimationTileY)
 			{
