@@ -56,14 +56,13 @@ public class BubbleManager : MonoBehaviour
 			finalPosition.z-= 0.7f;
 			transform.position = finalPosition;
 
-			int xPos = (int) (currentTime / timePerTile);
+			int tile = (int) (currentTime / timePerTile);
 			// The last tile is held for timeToClamp after the animation runs out.
-			if (xPos >= uvAnimationTileX*uvAnimationTileY)
-				xPos = uvAnimationTileX*uvAnimationTileY-1;
-			// Despite the names, yPos is the column and xPosOffset is the row.
-			int yPos = xPos % uvAnimationTileX;
-			int xPosOffset = xPos / uvAnimationTileX;
-			Vector2 currentOffset = new Vector2(yPos * currentTileSize.x, xPosOffset * currentTileSize.y);
+			if (tile >= uvAnimationTileX*uvAnimationTileY)
+				tile = uvAnimationTileX*uvAnimationTileY-1;
+			int column = tile % uvAnimationTileX;
+			int row = tile / uvAnimationTileX;
+			Vector2 currentOffset = new Vector2(column * currentTileSize.x, row * currentTileSize.y);
 			renderer.material.SetTextureOffset("_MainTex", currentOffset);
 			
 			currentTime+= Time.deltaTime;
