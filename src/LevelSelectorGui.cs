@@ -12,11 +12,11 @@ public class LevelSelectorGui : MonoBehaviour
     {
         IDLE,
         STARTANIMATION,
-        ANIMATION1,
-        ANIMATION2,
-        ANIMATION3,
-        ANIMATION4,
-        ANIMATION5,
+        APPEAR,
+        PUSH,
+        DRAG,
+        UNLEASH,
+        DISAPPEAR,
         END
     }
 	
@@ -116,11 +116,11 @@ public class LevelSelectorGui : MonoBehaviour
             c.a = 0;
 			
 			this.handRenderer.material.SetColor("_Color", c);
-            this.currentState = (int)STATE.ANIMATION1;
+            this.currentState = (int)STATE.APPEAR;
 			
 			this.handRenderer.enabled = true;
             break;
-        case (int)STATE.ANIMATION1:
+        case (int)STATE.APPEAR:
             Color color = Color.white;
             // Alpha follows the progress of "appear", fading the hand in.
             color.a = this.handObject.animation["appear"].normalizedTime;
@@ -128,7 +128,7 @@ public class LevelSelectorGui : MonoBehaviour
             if (!this.handObject.animation.isPlaying)
             {
                 color.a = 1;
-                this.currentState = (int)STATE.ANIMATION2;
+                this.currentState = (int)STATE.PUSH;
 				// ClampForever keeps "push" running past its end, so normalizedTime can exceed 1
 				// for the check below.
 				this.handObject.animation.wrapMode = WrapMode.ClampForever;
@@ -137,7 +137,7 @@ public class LevelSelectorGui : MonoBehaviour
 			
             this.handRenderer.material.SetColor("_Color", color);
             break;
-        case (int)STATE.ANIMATION2:
+        case (int)STATE.PUSH:
 			// At normalizedTime 0.3, frame is 0.3 / 0.125 = 2, so X = 2, Y = 0 and the offset is
 			// (0.5, 0). Times of 1 or more clamp to the last tile.
 			int frame = (int)(this.handObject.animation["push"].normalizedTime / timePerTile);
@@ -165,18 +165,18 @@ public class LevelSelectorGui : MonoBehaviour
 				this.handObject.animation.wrapMode = WrapMode.Once;
 				this.handObject.animation.Stop();
 				this.handObject.animation.Play("drag");
-                this.currentState = (int)STATE.ANIMATION3;
+                this.currentState = (int)STATE.DRAG;
             }
             break;
-        case (int)STATE.ANIMATION3:
+        case (int)STATE.DRAG:
             if(!this.handObject.animation.isPlaying)
             {
 				this.handObject.animation.wrapMode = WrapMode.ClampForever;
 				this.handObject.animation.Play("unleash");
-                this.currentState = (int)STATE.ANIMATION4;
+                this.currentState = (int)STATE.UNLEASH;
             }
             break;
-        case (int)STATE.ANIMATION4:
+        case (int)STATE.UNLEASH:
 			int frame2 = (int)(this.handObject.animation["unleash"].normalizedTime / timePerTile);
 			
 			if(frame2 >= uvAnimationTileX * uvAnimationTileY)
@@ -203,10 +203,10 @@ public class LevelSelectorGui : MonoBehaviour
             {
 				this.handObject.animation.wrapMode = WrapMode.Default;
 				this.handObject.animation.Play("disappear");
-                this.currentState = (int)STATE.ANIMATION5;
+                this.currentState = (int)STATE.DISAPPEAR;
             }
             break;
-        case (int)STATE.ANIMATION5:
+        case (int)STATE.DISAPPEAR:
             Color c2 = Color.white;
             c2.a = 1 - this.handObject.animation["disappear"].normalizedTime;
             if (!this.handObject.animation.isPlaying)
