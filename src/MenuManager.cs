@@ -261,7 +261,7 @@ public class MenuManager : MonoBehaviour
 			musicPlayer.Stop();	
 		}
 		
-		(mLoadingMenu.guiTexture as GUITexture).enabled=false;
+		mLoadingMenu.guiTexture.enabled=false;
 	}
 	
 		
@@ -665,7 +665,7 @@ public class MenuManager : MonoBehaviour
 					case 0:
 						if(mLoadingMenu!=null)
 						{
-							(mLoadingMenu.guiTexture as GUITexture).enabled = true;
+							mLoadingMenu.guiTexture.enabled = true;
 						}
 						
 						naviBackRender.enabled = false;
@@ -1028,11 +1028,9 @@ public class MenuManager : MonoBehaviour
 					// units. The hit object must carry a ButtonStatus, whose ID picks the action.
 					int layerMask = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPos = new Vector3();
-			        myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwd = new Vector3();
-					fwd = myPos -transform.position;
+					Vector3 fwd = myPos -transform.position;
 					if (Physics.Raycast (transform.position, fwd,out hit,100f,layerMask)) 
 					{
 		  				int selectButton=((hit.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1070,11 +1068,9 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskOp = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPosOp = new Vector3();
-			        myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwdOp = new Vector3();
-					fwdOp = myPosOp -transform.position;
+					Vector3 fwdOp = myPosOp -transform.position;
 					if (Physics.Raycast (transform.position, fwdOp,out hitOp,100f,layerMaskOp)) 
 					{
 		  				int selectButton=((hitOp.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1115,11 +1111,9 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskHe = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPosHe = new Vector3();
-			        myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwdHe = new Vector3();
-					fwdHe = myPosHe -transform.position;
+					Vector3 fwdHe = myPosHe -transform.position;
 					if (Physics.Raycast (transform.position, fwdHe,out hitHe,100f,layerMaskHe)) 
 					{
 		  				int selectButton=((hitHe.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1179,8 +1173,7 @@ public class MenuManager : MonoBehaviour
 					// screen, and both the press and the release must fall inside it.
 					if(keyPosition.x<Screen.width/4f)
 					{
-						Vector3 keyPositionY = Input.mousePosition;
-						if(keyPositionY.y<Screen.height/4f)
+						if(keyPosition.y<Screen.height/4f)
 						{
 							if(!naviBack.animation.isPlaying)
 							{
@@ -1233,8 +1226,7 @@ public class MenuManager : MonoBehaviour
 					Vector3 keyPosition = Input.mousePosition;
 					if(keyPosition.x<Screen.width/4f)
 					{
-						Vector3 keyPositionY = Input.mousePosition;
-						if(keyPositionY.y<Screen.height/4f)
+						if(keyPosition.y<Screen.height/4f)
 						{
 							if(PlayerPrefs.GetInt("FX")==1)
 							{
