@@ -522,33 +522,33 @@ public class MenuManager : MonoBehaviour
 			}
 			break;
 		case (int)MENUSTATE.MENU:
-			Color titleColor = Color.white;
+			Color blinkColor = Color.white;
 			
 			// The prompt blinks on a 1.5 s cycle: fully visible for 0.5 s, fades out over 0.5 s,
 			// fades in over 0.5 s. Subtracting 1.5 keeps any frame overshoot, so the cycle does
 			// not drift.
 			if(mCurrentTime<0.5f)
 			{
-				titleColor.a=1;
+				blinkColor.a=1;
 				mCurrentTime +=Time.deltaTime;
 			}
 			
 			else if(mCurrentTime < 1f)
 			{
-				titleColor.a=Mathf.Lerp(1,0,(mCurrentTime-0.5f)/(1f-0.5f));
+				blinkColor.a=Mathf.Lerp(1,0,(mCurrentTime-0.5f)/(1f-0.5f));
 				mCurrentTime +=Time.deltaTime;
 			}else if(mCurrentTime < 1.5f)
 			{
-				titleColor.a=Mathf.Lerp(0,1,(mCurrentTime-(1f))/(1.5f-1f));
+				blinkColor.a=Mathf.Lerp(0,1,(mCurrentTime-(1f))/(1.5f-1f));
 				mCurrentTime +=Time.deltaTime;
 			}else
 			{
-				titleColor.a = 1;
+				blinkColor.a = 1;
 				mCurrentTime -=1.5f;
 				mCurrentTime +=Time.deltaTime;
 			}
 			
-			touchScreenRenderer.material.SetColor("_Color",titleColor);
+			touchScreenRenderer.material.SetColor("_Color",blinkColor);
 			break;
 		case (int)MENUSTATE.ENDMENU:
 			if(title.animation["disappear"].normalizedTime > 0.68 && !soundPlayed)
@@ -623,8 +623,8 @@ public class MenuManager : MonoBehaviour
 			// "disappear" clip, so the scene ends on white before loading.
 			if(mMenuSelect==0)
 			{
-				Renderer renderTitle = c4mlogo.GetComponentInChildren<Renderer>();
-				renderTitle.enabled = false;
+				Renderer logoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+				logoRenderer.enabled = false;
 				
 				Color backFadeColor = Color.white;
 				backFadeColor.a = Mathf.Lerp(0,1,background.animation["disappear"].normalizedTime);
@@ -686,8 +686,8 @@ public class MenuManager : MonoBehaviour
 						Application.LoadLevel(65);
 						break;
 					case 1:
-						Renderer renderTitle = c4mlogo.GetComponentInChildren<Renderer>();
-						renderTitle.enabled = false;				
+						Renderer logoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+						logoRenderer.enabled = false;				
 						
 						StartHelpMenu();
 						break;
@@ -699,8 +699,8 @@ public class MenuManager : MonoBehaviour
 					// Any selection other than 0, 1 or 2 falls through to credits.
 					case 3:
 					default:
-						Renderer renderCreditTitle = c4mlogo.GetComponentInChildren<Renderer>();
-						renderCreditTitle.enabled = false;				
+						Renderer creditsLogoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+						creditsLogoRenderer.enabled = false;				
 						
 						StartCreditsMenu();					
 						break;
