@@ -22,7 +22,7 @@ public class TextureAnimationComplete : MonoBehaviour
     public float animationLength = 1.0f;
 
     private Renderer mRenderer;
-    private float mFrameRate;
+    private float mFrameDuration;
     private Vector2 mSize;
     private float mCurrentTime;
     private int mState;
@@ -49,7 +49,7 @@ public class TextureAnimationComplete : MonoBehaviour
 
         // Seconds per frame over the used tiles, e.g. length 1, 4 by 4 tiles and 2 ignored gives
         // 1/14, about 0.071 s. Ignoring every tile divides by zero.
-        mFrameRate = (animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore));
+        mFrameDuration = (animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore));
         // One tile's UV size, e.g. 4 by 4 gives 0.25 by 0.25.
         mSize = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
 
@@ -81,11 +81,11 @@ public class TextureAnimationComplete : MonoBehaviour
         float maxTimeTotal = animationLength;
         if(clampFirstFrame > 0.0f)
         {
-            maxTimeTotal += clampFirstFrame - mFrameRate;
+            maxTimeTotal += clampFirstFrame - mFrameDuration;
         }
         if(clampLastFrame > 0.0f)
         {
-            maxTimeTotal += clampLastFrame - mFrameRate;
+            maxTimeTotal += clampLastFrame - mFrameDuration;
         }
         
         //be sure that fading time doesn't overpass time
@@ -156,9 +156,9 @@ public class TextureAnimationComplete : MonoBehaviour
                 mRenderer.material.SetTextureOffset("_MainTex", offset);
                 // The hold lasts clampFirstFrame minus one frame, since ANIMATION shows frame 0
                 // for a further frame time.
-                if (mCurrentTime >= clampFirstFrame - mFrameRate)
+                if (mCurrentTime >= clampFirstFrame - mFrameDuration)
                 {
-                    mCurrentTime -= (clampFirstFrame - mFrameRate);
+                    mCurrentTime -= (clampFirstFrame - mFrameDuration);
                     mState = (int)ANIMATION_STATE.ANIMATION;
                 }
                 break;
@@ -166,11 +166,11 @@ public class TextureAnimationComplete : MonoBehaviour
             {
                 // Time left in the hold counting back, so alpha falls toward 0 as the reverse pass
                 // reaches the first frame.
-                float timeElapsed = clampFirstFrame - mCurrentTime;
-                if(timeElapsed < fadeBeginning)
+                float timeLeft = clampFirstFrame - mCurrentTime;
+                if(timeLeft < fadeBeginning)
                 {
                     Color newColor = Color.white;
-                    float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeBeginning);
+                    float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeBeginning);
                     newColor.a = a;
                     mCurrentFadingTime += Time.deltaTime;
                     mRenderer.material.SetColor("_Color", newColor);
@@ -182,7 +182,7 @@ public class TextureAnimationComplete : MonoBehaviour
                 offset = new Vector2(0, 1.0f - mSize.y);
 
                 mRenderer.material.SetTextureOffset("_MainTex", offset);
-                if (mCurrentTime >= clampFirstFrame - mFrameRate)
+                if (mCurrentTime >= clampFirstFrame - mFrameDuration)
                 {
                     // loopCount 0 means loop forever; a positive count is decremented and ENDED is
                     // reached when it hits 0.
@@ -195,7 +195,7 @@ public class TextureAnimationComplete : MonoBehaviour
                             break;
                         }
                     }
-                    mCurrentTime -= (clampFirstFrame - mFrameRate);
+                    mCurrentTime -= (clampFirstFrame - mFrameDuration);
                     mCurrentFadingTime = 0.0f;
                     mState = (int)ANIMATION_STATE.ANIMATION;
                 }
@@ -212,7 +212,7 @@ public class TextureAnimationComplete : MonoBehaviour
                 }
                 // Frame from elapsed time, clamped to the last used tile so rounding never reads
                 // an ignored tile.
-                index = (int)(mCurrentTime / mFrameRate);
+                index = (int)(mCurrentTime / mFrameDuration);
                 if (index >= (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore))
                 {
                     index = (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore) - 1;
@@ -232,29 +232,29 @@ public class TextureAnimationComplete : MonoBehaviour
                 {
                     // Time until the last-frame hold ends; under fadeEnding the alpha falls toward
                     // 0.
-                    float timeElapsed = animationLength - mFrameRate - mCurrentTime + clampLastFrame;
-                    if(timeElapsed < fadeEnding)
+                    float timeLeft = animationLength - mFrameDuration - mCurrentTime + clampLastFrame;
+                    if(timeLeft < fadeEnding)
                     {
                         Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeEnding);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeEnding);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                         // Resetting fade time lets the next fade in start from 0.
                         mCurrentFadingTime = 0.0f;
                     }
-                    if (mCurrentTime >= animationLength - mFrameRate)
+                    if (mCurrentTime >= animationLength - mFrameDuration)
                     {
-                        mCurrentTime -= (animationLength - mFrameRate);
+                        mCurrentTime -= (animationLength - mFrameDuration);
                         mState = (int)ANIMATION_STATE.LAST_FRAME;
                     }
                 }
                 else
                 {
-                    float timeElapsed = animationLength - mCurrentTime;
-                    if(timeElapsed < fadeEnding)
+                    float timeLeft = animationLength - mCurrentTime;
+                    if(timeLeft < fadeEnding)
                     {
                          Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeEnding);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeEnding);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                         mCurrentFadingTime = 0.0f;
@@ -268,7 +268,7 @@ public class TextureAnimationComplete : MonoBehaviour
                 break;
             case (int)ANIMATION_STATE.BACK_ANIMATION:
                 // Time runs backward, so the index falls from the last frame toward frame 0.
-                index = (int)((animationLength - mCurrentTime) / mFrameRate);
+                index = (int)((animationLength - mCurrentTime) / mFrameDuration);
                 if (index >= (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore))
                 {
                     index = (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore) - 1;
@@ -291,33 +291,33 @@ public class TextureAnimationComplete : MonoBehaviour
                 }
                 if(clampFirstFrame > 0.0f)
                 {
-                    float timeElapsed = animationLength - mFrameRate - mCurrentTime + clampFirstFrame;
-                    if(timeElapsed < fadeBeginning)
+                    float timeLeft = animationLength - mFrameDuration - mCurrentTime + clampFirstFrame;
+                    if(timeLeft < fadeBeginning)
                     {
                         Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeBeginning);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeBeginning);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                         mCurrentFadingTime = 0.0f;
                     }
-                    if(mCurrentTime >= animationLength - mFrameRate)
+                    if(mCurrentTime >= animationLength - mFrameDuration)
                     {
-                        mCurrentTime -= (animationLength - mFrameRate);
+                        mCurrentTime -= (animationLength - mFrameDuration);
                         mState = (int)ANIMATION_STATE.BACK_FIRST_FRAME;
                     }
                 }
                 else
                 {
-                    float timeElapsed = animationLength - mCurrentTime;
-                    if(timeElapsed < fadeBeginning)
+                    float timeLeft = animationLength - mCurrentTime;
+                    if(timeLeft < fadeBeginning)
                     {
                         Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeBeginning);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeBeginning);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                         mCurrentFadingTime = 0.0f;
                     }
-                    if (mCurrentTime >= animationLength - mFrameRate)
+                    if (mCurrentTime >= animationLength - mFrameDuration)
                     {
                         if(mCurrentTime >= animationLength && loopCount > 0)
                         {
@@ -363,11 +363,11 @@ public class TextureAnimationComplete : MonoBehaviour
                 {
                     // When not reversing, alpha falls as the hold ends, using fadeEnding as the
                     // fade length.
-                    float timeElapsed = clampLastFrame - mCurrentTime;
-                    if(timeElapsed < fadeEnding)
+                    float timeLeft = clampLastFrame - mCurrentTime;
+                    if(timeLeft < fadeEnding)
                     {
                         Color newColor = Color.white;
-                        float a = Mathf.Lerp(0.0f, 1.0f, timeElapsed / fadeEnding);
+                        float a = Mathf.Lerp(0.0f, 1.0f, timeLeft / fadeEnding);
                         newColor.a = a;
                         mRenderer.material.SetColor("_Color", newColor);
                     }
