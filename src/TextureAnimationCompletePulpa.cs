@@ -19,7 +19,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 	public float fadeEnding;
 	
 	private Renderer mRenderer;
-	private float mFrameRate;
+	private float mFrameDuration;
 	private Vector2 mSize; //Size of each frame
 	private float mCurrentTime;
 	private int mState;
@@ -45,7 +45,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 		}
 		// Seconds per frame over the frames actually used. Example: a 4x4 sheet, 2 ignored sprites
 		// and 1.4 s give 1.4 / 14 = 0.1 s per frame.
-		mFrameRate = animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore);
+		mFrameDuration = animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore);
 		mSize = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
 		mState = (int)ANIMATION_STATE.IDLE;
 		
@@ -73,12 +73,12 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 		float length = animationLength;
 		if(clampFirstFrame > 0)
 		{
-			length += clampFirstFrame - mFrameRate;
+			length += clampFirstFrame - mFrameDuration;
 		}
 		
 		if(clampLastFrame > 0)
 		{
-			length += clampLastFrame - mFrameRate;
+			length += clampLastFrame - mFrameDuration;
 		}
 		
 		// If both fades cannot fit in one cycle, each takes half of it. Example: a length of 1 s
@@ -112,10 +112,10 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			// Starts fully transparent so the opening fade-in does not flash.
 			if(fadeBeginning > 0)
 			{
-				Color col2 = Color.white;
-				col2.a = 0;
+				Color color = Color.white;
+				color.a = 0;
 				
-				mRenderer.material.SetColor("_Color", col2);
+				mRenderer.material.SetColor("_Color", color);
 			}
 			
 			if(clampFirstFrame > 0)
@@ -130,12 +130,12 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 		case (int)ANIMATION_STATE.FIRST_FRAME:
 			if(mCurrentFadingTime < fadeBeginning)
 			{
-				Color col2 = Color.white;
-				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
-				col2.a = val;
+				Color color = Color.white;
+				float alpha = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
+				color.a = alpha;
 				mCurrentFadingTime+= Time.deltaTime;
 				
-				mRenderer.material.SetColor("_Color", col2);
+				mRenderer.material.SetColor("_Color", color);
 			}
 			index = 0;
 			col = 0;
@@ -145,24 +145,24 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			
 			// The hold already includes one frame of the forward pass, so only the extra time is
 			// waited. The leftover is carried over so timing does not drift.
-			if(mCurrentTime >= clampFirstFrame - mFrameRate)
+			if(mCurrentTime >= clampFirstFrame - mFrameDuration)
 			{
-				mCurrentTime-= (clampFirstFrame - mFrameRate);
+				mCurrentTime-= (clampFirstFrame - mFrameDuration);
 				mState = (int)ANIMATION_STATE.ANIMATION;
 			}
 			break;
 		case (int)ANIMATION_STATE.BACK_FIRST_FRAME:
 			// Alpha follows the time left in the hold, so the sprite fades as the reverse cycle
 			// closes.
-			float val4 = clampFirstFrame - mCurrentTime;
-			if(val4 < fadeBeginning)
+			float holdTimeLeft = clampFirstFrame - mCurrentTime;
+			if(holdTimeLeft < fadeBeginning)
 			{
-				Color col5 = Color.white;
-				float val5 = Mathf.Lerp(0, 1.0f, (val4 / fadeBeginning));
-				col5.a = val5;
+				Color color = Color.white;
+				float alpha = Mathf.Lerp(0, 1.0f, (holdTimeLeft / fadeBeginning));
+				color.a = alpha;
 				mCurrentFadingTime+= Time.deltaTime;
 				
-				mRenderer.material.SetColor("_Color", col5);
+				mRenderer.material.SetColor("_Color", color);
 			}
 			index = 0;
 			col = 0;
@@ -170,7 +170,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			offset = new Vector2(0, 1.0f - mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			
-			if(mCurrentTime >= clampFirstFrame - mFrameRate)
+			if(mCurrentTime >= clampFirstFrame - mFrameDuration)
 			{
 				// A loopCount of zero or less loops forever; a positive value counts completed
 				// cycles down to ENDED.
@@ -184,7 +184,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 					}
 				}
 				
-				mCurrentTime-= (clampFirstFrame - mFrameRate);
+				mCurrentTime-= (clampFirstFrame - mFrameDuration);
 				mCurrentFadingTime = 0;
 				mState = (int)ANIMATION_STATE.ANIMATION;
 			}
@@ -192,17 +192,17 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 		case (int)ANIMATION_STATE.ANIMATION:
 			if(mCurrentFadingTime < fadeBeginning)
 			{
-				Color col2 = Color.white;
-				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
-				col2.a = val;
+				Color color = Color.white;
+				float alpha = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeBeginning));
+				color.a = alpha;
 				mCurrentFadingTime+= Time.deltaTime;
 				
-				mRenderer.material.SetColor("_Color", col2);
+				mRenderer.material.SetColor("_Color", color);
 			}
 			
 			// Clamped to the last used frame because one frame's worth of overshoot can push the
 			// index past the end.
-			index = (int)(mCurrentTime/mFrameRate);
+			index = (int)(mCurrentTime/mFrameDuration);
 			
 			if(index >= uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore)
 			{
@@ -225,35 +225,35 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			{
 				// Time left before the held last frame ends, used to fade out across the end of
 				// the pass and the hold.
-				float valTest = animationLength - mFrameRate - mCurrentTime + clampLastFrame;
-				if(valTest < fadeEnding)
+				float timeLeft = animationLength - mFrameDuration - mCurrentTime + clampLastFrame;
+				if(timeLeft < fadeEnding)
 				{
-					Color col2 = Color.white;
-					float val = Mathf.Lerp(0, 1.0f, (valTest  / fadeEnding));
-					col2.a = val;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (timeLeft  / fadeEnding));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 					
 					// Resetting here lets the next fade-in start from zero.
 					mCurrentFadingTime = 0;
 				}
 				
-				if(mCurrentTime >= animationLength - mFrameRate)
+				if(mCurrentTime >= animationLength - mFrameDuration)
 				{
-					mCurrentTime-= (animationLength - mFrameRate);
+					mCurrentTime-= (animationLength - mFrameDuration);
 					mState = (int)ANIMATION_STATE.LAST_FRAME;
 				}
 			}
 			else
 			{
-				float val2 = animationLength - mCurrentTime;
-				if(val2 < fadeEnding)
+				float timeLeft = animationLength - mCurrentTime;
+				if(timeLeft < fadeEnding)
 				{
-					Color col2 = Color.white;
-					float val = Mathf.Lerp(0, 1.0f, (val2 / fadeEnding));
-					col2.a = val;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (timeLeft / fadeEnding));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 					
 					mCurrentFadingTime = 0;
 				}
@@ -267,7 +267,7 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			break;
 		case (int)ANIMATION_STATE.BACK_ANIMATION:
 			// Counting time backward from animationLength plays the frames in reverse order.
-			index = (int)((animationLength - mCurrentTime)/mFrameRate);
+			index = (int)((animationLength - mCurrentTime)/mFrameDuration);
 			
 			if(index >= uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore)
 			{
@@ -286,48 +286,48 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			
 			if(mCurrentFadingTime < fadeEnding)
 			{
-				Color col2 = Color.white;
-				float val = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeEnding));
-				col2.a = val;
+				Color color = Color.white;
+				float alpha = Mathf.Lerp(0, 1.0f, (mCurrentFadingTime / fadeEnding));
+				color.a = alpha;
 				mCurrentFadingTime+= Time.deltaTime;
 				
-				mRenderer.material.SetColor("_Color", col2);
+				mRenderer.material.SetColor("_Color", color);
 			}
 			
 			if(clampFirstFrame > 0)
 			{
-				float valTest = animationLength - mFrameRate - mCurrentTime + clampFirstFrame;
-				if(valTest < fadeBeginning)
+				float timeLeft = animationLength - mFrameDuration - mCurrentTime + clampFirstFrame;
+				if(timeLeft < fadeBeginning)
 				{
-					Color col2 = Color.white;
-					float val = Mathf.Lerp(0, 1.0f, (valTest  / fadeBeginning));
-					col2.a = val;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (timeLeft  / fadeBeginning));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 					
 					mCurrentFadingTime = 0;
 				}
-				if(mCurrentTime >= animationLength - mFrameRate)
+				if(mCurrentTime >= animationLength - mFrameDuration)
 				{
-					mCurrentTime-= (animationLength - mFrameRate);
+					mCurrentTime-= (animationLength - mFrameDuration);
 					mState = (int)ANIMATION_STATE.BACK_FIRST_FRAME;
 				}
 			}
 			else
 			{
-				float val2 = animationLength - mCurrentTime;
-				if(val2 < fadeBeginning)
+				float timeLeft = animationLength - mCurrentTime;
+				if(timeLeft < fadeBeginning)
 				{
-					Color col2 = Color.white;
-					float val = Mathf.Lerp(0, 1.0f, (val2 / fadeBeginning));
-					col2.a = val;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (timeLeft / fadeBeginning));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 					
 					mCurrentFadingTime = 0;
 				}
 				
-				if(mCurrentTime >= animationLength - mFrameRate)
+				if(mCurrentTime >= animationLength - mFrameDuration)
 				{
 					if(mCurrentTime >= animationLength && loopCount > 0)
 					{
@@ -367,23 +367,23 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 			{
 				if(mCurrentTime < fadeBeginning)
 				{
-					Color col2 = Color.white;
-					float val = Mathf.Lerp(0, 1.0f, (mCurrentTime / fadeBeginning));
-					col2.a = val;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (mCurrentTime / fadeBeginning));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 				}
 			}
 			else
 			{
-				float val = clampLastFrame - mCurrentTime;
-				if(val < fadeEnding)
+				float timeLeft = clampLastFrame - mCurrentTime;
+				if(timeLeft < fadeEnding)
 				{
-					Color col2 = Color.white;
-					float val2 = Mathf.Lerp(0, 1.0f, (val / fadeEnding));
-					col2.a = val2;
+					Color color = Color.white;
+					float alpha = Mathf.Lerp(0, 1.0f, (timeLeft / fadeEnding));
+					color.a = alpha;
 					
-					mRenderer.material.SetColor("_Color", col2);
+					mRenderer.material.SetColor("_Color", color);
 				}
 			}
 			
@@ -414,10 +414,10 @@ public class TextureAnimationCompletePulpa : MonoBehaviour
 		case (int)ANIMATION_STATE.ENDED:
 		{
 			// Kept invisible by alpha instead of disabling the renderer.
-			Color col2 = Color.white;
-			col2.a = 0;
+			Color color = Color.white;
+			color.a = 0;
 			
-			mRenderer.material.SetColor("_Color", col2);
+			mRenderer.material.SetColor("_Color", color);
 			break;
 		}
 		}
