@@ -18,7 +18,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 	public bool reverse;
 	
 	private Renderer mRenderer;
-	private float mFrameRate;
+	private float mFrameDuration;
 	private Vector2 mSize; //Size of each frame
 	private float mCurrentTime;
 	private int mState;
@@ -41,7 +41,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 		{
 			mRenderer = (Renderer)gameObject.GetComponentInChildren(typeof(Renderer)); 
 		}
-		mFrameRate = animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore);
+		mFrameDuration = animationLength / (uvAnimationTileX * uvAnimationTileY - nbSpriteToIgnore);
 		mSize = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
 		// Hidden until the first Update, so the object does not show the whole sheet before play
 		// starts.
@@ -78,9 +78,9 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 			// The hold covers one frame of the pass, so only its extra time is waited. The
 			// leftover is carried into the pass.
-			if(mCurrentTime >= clampFirstFrameLength - mFrameRate)
+			if(mCurrentTime >= clampFirstFrameLength - mFrameDuration)
 			{
-				mCurrentTime-= clampFirstFrameLength - mFrameRate;
+				mCurrentTime-= clampFirstFrameLength - mFrameDuration;
 				mState = (int)ANIMATION_STATE.ANIMATION;
 			}
 			break;
@@ -90,7 +90,7 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				row = 0;
 				offset = new Vector2(0, 1.0f - mSize.y);
 				mRenderer.material.SetTextureOffset ("_MainTex", offset);
-				if(mCurrentTime >= clampFirstFrameLength - mFrameRate)
+				if(mCurrentTime >= clampFirstFrameLength - mFrameDuration)
 				{
 					if(loopCount > 0)
 					{
@@ -102,12 +102,12 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 						}
 					}
 						
-					mCurrentTime-= clampFirstFrameLength - mFrameRate;
+					mCurrentTime-= clampFirstFrameLength - mFrameDuration;
 					mState = (int)ANIMATION_STATE.ANIMATION;
 				}
 				break;
 			case (int)ANIMATION_STATE.ANIMATION:
-				index = (int)(mCurrentTime/mFrameRate);
+				index = (int)(mCurrentTime/mFrameDuration);
 				col = index % uvAnimationTileX;
 				row = index / uvAnimationTileX; 
 				// Rows are counted from the top while UV y grows upward, so row 0 gives 1 minus one
@@ -116,9 +116,9 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(clampLastFrame)
 				{
-					if(mCurrentTime >= animationLength - mFrameRate)
+					if(mCurrentTime >= animationLength - mFrameDuration)
 					{
-						mCurrentTime-= animationLength - mFrameRate;
+						mCurrentTime-= animationLength - mFrameDuration;
 						mState = (int)ANIMATION_STATE.LAST_FRAME;
 					}
 				}
@@ -132,16 +132,16 @@ public class TextureAnimationLoopClampReverse : MonoBehaviour
 				}
 				break;
 			case (int)ANIMATION_STATE.BACK_ANIMATION:
-			index = (int)((animationLength - mCurrentTime)/mFrameRate);
+			index = (int)((animationLength - mCurrentTime)/mFrameDuration);
 			col = index % uvAnimationTileX;
 			row = index / uvAnimationTileX; 
 			offset = new Vector2(col * mSize.x, 1.0f - (row + 1) * mSize.y);
 			mRenderer.material.SetTextureOffset ("_MainTex", offset);
 				if(clampFirstFrame)
 				{
-					if(mCurrentTime >= animationLength - mFrameRate)
+					if(mCurrentTime >= animationLength - mFrameDuration)
 					{
-						mCurrentTime-= animationLength - mFrameRate;
+						mCurrentTime-= animationLength - mFrameDuration;
 						mState = (int)ANIMATION_STATE.BACK_FIRST_FRAME;
 					}
 				}
