@@ -9,7 +9,6 @@ public class ItemCapture : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        mInitialPosition = new Vector3();
         mInitialPosition = transform.position;
 
         mRenderer = renderer;
