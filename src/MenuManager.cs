@@ -261,7 +261,7 @@ public class MenuManager : MonoBehaviour
 			musicPlayer.Stop();	
 		}
 		
-		(mLoadingMenu.guiTexture as GUITexture).enabled=false;
+		mLoadingMenu.guiTexture.enabled=false;
 	}
 	
 		
@@ -522,33 +522,33 @@ public class MenuManager : MonoBehaviour
 			}
 			break;
 		case (int)MENUSTATE.MENU:
-			Color titleColor = Color.white;
+			Color blinkColor = Color.white;
 			
 			// The prompt blinks on a 1.5 s cycle: fully visible for 0.5 s, fades out over 0.5 s,
 			// fades in over 0.5 s. Subtracting 1.5 keeps any frame overshoot, so the cycle does
 			// not drift.
 			if(mCurrentTime<0.5f)
 			{
-				titleColor.a=1;
+				blinkColor.a=1;
 				mCurrentTime +=Time.deltaTime;
 			}
 			
 			else if(mCurrentTime < 1f)
 			{
-				titleColor.a=Mathf.Lerp(1,0,(mCurrentTime-0.5f)/(1f-0.5f));
+				blinkColor.a=Mathf.Lerp(1,0,(mCurrentTime-0.5f)/(1f-0.5f));
 				mCurrentTime +=Time.deltaTime;
 			}else if(mCurrentTime < 1.5f)
 			{
-				titleColor.a=Mathf.Lerp(0,1,(mCurrentTime-(1f))/(1.5f-1f));
+				blinkColor.a=Mathf.Lerp(0,1,(mCurrentTime-(1f))/(1.5f-1f));
 				mCurrentTime +=Time.deltaTime;
 			}else
 			{
-				titleColor.a = 1;
+				blinkColor.a = 1;
 				mCurrentTime -=1.5f;
 				mCurrentTime +=Time.deltaTime;
 			}
 			
-			touchScreenRenderer.material.SetColor("_Color",titleColor);
+			touchScreenRenderer.material.SetColor("_Color",blinkColor);
 			break;
 		case (int)MENUSTATE.ENDMENU:
 			if(title.animation["disappear"].normalizedTime > 0.68 && !soundPlayed)
@@ -623,8 +623,8 @@ public class MenuManager : MonoBehaviour
 			// "disappear" clip, so the scene ends on white before loading.
 			if(mMenuSelect==0)
 			{
-				Renderer renderTitle = c4mlogo.GetComponentInChildren<Renderer>();
-				renderTitle.enabled = false;
+				Renderer logoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+				logoRenderer.enabled = false;
 				
 				Color backFadeColor = Color.white;
 				backFadeColor.a = Mathf.Lerp(0,1,background.animation["disappear"].normalizedTime);
@@ -665,7 +665,7 @@ public class MenuManager : MonoBehaviour
 					case 0:
 						if(mLoadingMenu!=null)
 						{
-							(mLoadingMenu.guiTexture as GUITexture).enabled = true;
+							mLoadingMenu.guiTexture.enabled = true;
 						}
 						
 						naviBackRender.enabled = false;
@@ -686,8 +686,8 @@ public class MenuManager : MonoBehaviour
 						Application.LoadLevel(65);
 						break;
 					case 1:
-						Renderer renderTitle = c4mlogo.GetComponentInChildren<Renderer>();
-						renderTitle.enabled = false;				
+						Renderer logoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+						logoRenderer.enabled = false;				
 						
 						StartHelpMenu();
 						break;
@@ -699,8 +699,8 @@ public class MenuManager : MonoBehaviour
 					// Any selection other than 0, 1 or 2 falls through to credits.
 					case 3:
 					default:
-						Renderer renderCreditTitle = c4mlogo.GetComponentInChildren<Renderer>();
-						renderCreditTitle.enabled = false;				
+						Renderer creditsLogoRenderer = c4mlogo.GetComponentInChildren<Renderer>();
+						creditsLogoRenderer.enabled = false;				
 						
 						StartCreditsMenu();					
 						break;
@@ -1028,11 +1028,9 @@ public class MenuManager : MonoBehaviour
 					// units. The hit object must carry a ButtonStatus, whose ID picks the action.
 					int layerMask = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPos = new Vector3();
-			        myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwd = new Vector3();
-					fwd = myPos -transform.position;
+					Vector3 fwd = myPos -transform.position;
 					if (Physics.Raycast (transform.position, fwd,out hit,100f,layerMask)) 
 					{
 		  				int selectButton=((hit.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1070,11 +1068,9 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskOp = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPosOp = new Vector3();
-			        myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwdOp = new Vector3();
-					fwdOp = myPosOp -transform.position;
+					Vector3 fwdOp = myPosOp -transform.position;
 					if (Physics.Raycast (transform.position, fwdOp,out hitOp,100f,layerMaskOp)) 
 					{
 		  				int selectButton=((hitOp.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1115,11 +1111,9 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskHe = 1 << LayerMask.NameToLayer("Button");
 					
-					Vector3 myPosHe = new Vector3();
-			        myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+			        Vector3 myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
-					Vector3 fwdHe = new Vector3();
-					fwdHe = myPosHe -transform.position;
+					Vector3 fwdHe = myPosHe -transform.position;
 					if (Physics.Raycast (transform.position, fwdHe,out hitHe,100f,layerMaskHe)) 
 					{
 		  				int selectButton=((hitHe.collider.gameObject.GetComponent(typeof(ButtonStatus))) as ButtonStatus).ID;
@@ -1179,8 +1173,7 @@ public class MenuManager : MonoBehaviour
 					// screen, and both the press and the release must fall inside it.
 					if(keyPosition.x<Screen.width/4f)
 					{
-						Vector3 keyPositionY = Input.mousePosition;
-						if(keyPositionY.y<Screen.height/4f)
+						if(keyPosition.y<Screen.height/4f)
 						{
 							if(!naviBack.animation.isPlaying)
 							{
@@ -1233,8 +1226,7 @@ public class MenuManager : MonoBehaviour
 					Vector3 keyPosition = Input.mousePosition;
 					if(keyPosition.x<Screen.width/4f)
 					{
-						Vector3 keyPositionY = Input.mousePosition;
-						if(keyPositionY.y<Screen.height/4f)
+						if(keyPosition.y<Screen.height/4f)
 						{
 							if(PlayerPrefs.GetInt("FX")==1)
 							{
