@@ -1028,7 +1028,7 @@ public class MenuManager : MonoBehaviour
 					// units. The hit object must carry a ButtonStatus, whose ID picks the action.
 					int layerMask = 1 << LayerMask.NameToLayer("Button");
 					
-			        Vector3 myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+					Vector3 myPos = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
 					Vector3 fwd = myPos -transform.position;
 					if (Physics.Raycast (transform.position, fwd,out hit,100f,layerMask)) 
@@ -1068,7 +1068,7 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskOp = 1 << LayerMask.NameToLayer("Button");
 					
-			        Vector3 myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+					Vector3 myPosOp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
 					Vector3 fwdOp = myPosOp -transform.position;
 					if (Physics.Raycast (transform.position, fwdOp,out hitOp,100f,layerMaskOp)) 
@@ -1111,7 +1111,7 @@ public class MenuManager : MonoBehaviour
 					
 					int layerMaskHe = 1 << LayerMask.NameToLayer("Button");
 					
-			        Vector3 myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+					Vector3 myPosHe = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
 					
 					Vector3 fwdHe = myPosHe -transform.position;
 					if (Physics.Raycast (transform.position, fwdHe,out hitHe,100f,layerMaskHe)) 
