@@ -16,8 +16,6 @@ public class BlowZone : MonoBehaviour
 
     void Awake()
     {
-        mBlowDirection = new Vector3();
-
         mBlowDirection = transform.forward;
         // The push runs opposite to the zone's forward vector.
         mBlowDirection *= -1;

@@ -230,9 +230,6 @@ public class ControllerManager : MonoBehaviour
     // Caches the main pivot of the camera, as this is the reference from which the horizontal controls will operate
     mMainCameraTransform = Camera.main.transform;
 
-    // An empty vector for future use
-    mForwardVector = new Vector3();
-
     // Setup the camera-based references to left/right/top/bottom controls
     mForwardVector = mMainCameraTransform.TransformDirection(Vector3.forward);
     // Flattened onto the ground plane, so a tilted camera does not give the character any vertical
@@ -242,7 +239,6 @@ public class ControllerManager : MonoBehaviour
     mRightVector = new Vector3(mForwardVector.z, 0, -mForwardVector.x);
 
     // Initialise the speed related elements
-    mCurrentDirection = new Vector3();
     // Start facing the camera, so the first LookRotation has a non-zero vector.
     mCurrentDirection = -mForwardVector;
     mTargetSpeed = 0.0f;
@@ -260,13 +256,10 @@ public class ControllerManager : MonoBehaviour
     mJumping = false;
 
 
-    mGravitySpeed = new Vector3();
     mGravitySpeed = Vector3.zero;
 
-    mExternalForce = new Vector3();
     mExternalForce = Vector3.zero;
 
-    mJumpModificator = new Vector3();
     mJumpModificator = Vector3.zero;
 
     // Caches the controller
@@ -418,8 +411,7 @@ public class ControllerManager : MonoBehaviour
 
     if (mIsMoving)
     {
-      Vector3 controlledVector = new Vector3();
-      controlledVector = vDirection.x * mRightVector + vDirection.y * mForwardVector;
+      Vector3 controlledVector = vDirection.x * mRightVector + vDirection.y * mForwardVector;
 
       // The direction is normalized. How far the mouse is from the centre only affects speed, not
       // heading.
@@ -471,8 +463,7 @@ public class ControllerManager : MonoBehaviour
   private void UpdateCameraPosition()
   {
     // Update the camera and shadow position for gameplay needs
-    Vector3 cameraTargetPos = new Vector3();
-    cameraTargetPos = transform.position;
+    Vector3 cameraTargetPos = transform.position;
 
     cameraTargetPos += cameraOffset;
     // The default camera height follows the ground, not the player, so a normal jump does not move

@@ -95,7 +95,7 @@ public class GameHUD : MonoBehaviour
         {
             endMessage01.transform.localPosition = new Vector3(0, 0.2f, 3);
             endMessage02.transform.localPosition = new Vector3(0, 0.2f, 3);
-            endMessage03.transform.localPosition = new Vector3(0, 0-0.3f, 3);
+            endMessage03.transform.localPosition = new Vector3(0, -0.3f, 3);
             endMessage04.transform.localPosition = new Vector3(0, 0.2f, 3);
             endMessage05.transform.localPosition = new Vector3(0, 0.2f, 3);
         }
@@ -214,15 +214,15 @@ public class GameHUD : MonoBehaviour
         cursor.transform.localPosition = new Vector3(Mathf.Lerp(-2, 2, normalizedPosition.x), Mathf.Lerp(-1.4f, 1.4f, normalizedPosition.y), 3);
 
         {
-            Vector2 normalizedPositionf = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            Vector2 offsetFromCenter = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             // The pointer is clamped to the screen, then measured from the centre.
-            normalizedPositionf.x = Mathf.Clamp(normalizedPositionf.x, 0, Screen.width) - screenCenter.x;
-            normalizedPositionf.y = Mathf.Clamp(normalizedPositionf.y, 0, Screen.height) - screenCenter.y;
+            offsetFromCenter.x = Mathf.Clamp(offsetFromCenter.x, 0, Screen.width) - screenCenter.x;
+            offsetFromCenter.y = Mathf.Clamp(offsetFromCenter.y, 0, Screen.height) - screenCenter.y;
 
             // Scale grows with squared distance from the centre. It is 0.2 at the centre and
             // reaches 1 at sqrt(16000), about 126 px away. Lerp clamps beyond that, so the scale
             // never exceeds 1.
-            float scale = Mathf.Lerp(0.2f, 1f, normalizedPositionf.sqrMagnitude / (16000));
+            float scale = Mathf.Lerp(0.2f, 1f, offsetFromCenter.sqrMagnitude / (16000));
             cursor.transform.localScale = new Vector3(scale, scale, scale);
         }
     }
@@ -554,10 +554,8 @@ public class GameHUD : MonoBehaviour
                         RaycastHit hit = new RaycastHit();
                         int mask = 1 << LayerMask.NameToLayer("ButtonPause");
 
-                        Vector3 wp = new Vector3();
-                        wp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
-                        Vector3 hitDir = new Vector3();
-                        hitDir = wp - Camera.main.transform.position;
+                        Vector3 wp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
+                        Vector3 hitDir = wp - Camera.main.transform.position;
                         if (Physics.Raycast(Camera.main.transform.position, hitDir, out hit, 100, mask))
                         {
                             nextButton.animation.Play("press");
@@ -584,10 +582,8 @@ public class GameHUD : MonoBehaviour
                             RaycastHit hit = new RaycastHit();
                             int mask = 1 << LayerMask.NameToLayer("ButtonPause");
 
-                            Vector3 wp = new Vector3();
-                            wp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
-                            Vector3 hitDir = new Vector3();
-                            hitDir = wp - Camera.main.transform.position;
+                            Vector3 wp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane));
+                            Vector3 hitDir = wp - Camera.main.transform.position;
                             if (Physics.Raycast(Camera.main.transform.position, hitDir, out hit, 100, mask))
                             {
                                 // A release over the button ends the level and starts the scene

@@ -74,11 +74,8 @@ public class PlayerStatus : MonoBehaviour
 		}
 		
 		mInstance=this;
-		mInitPosition=new Vector3();
 		mInitPosition=transform.position;
-		mInitRotation=new Quaternion();
 		mInitRotation=transform.rotation;
-		mInitCameraPosition=new Vector3();
 		mInitCameraPosition=Camera.main.transform.position;
 		mState=STARTSTATE;
 		mItemCount=0;
