@@ -371,15 +371,15 @@ public class GameHUD : MonoBehaviour
                             BeginStartLevel();
                             break;
                         case (int)MENUSTATE.BEGINSTARTLEVEL:
-                            Color tempColor = Color.white;
+                            Color appearColor = Color.white;
                             // Ready-message alpha follows the appear progress of startMessage01. A
                             // normalizedTime of exactly 0 is shown as fully opaque.
-                            tempColor.a = startMessage01.animation["appear"].normalizedTime;
-                            if (tempColor.a == 0)
+                            appearColor.a = startMessage01.animation["appear"].normalizedTime;
+                            if (appearColor.a == 0)
                             {
-                                tempColor.a = 1;
+                                appearColor.a = 1;
                             }
-                            readyMessageRenderer.material.SetColor("_Color", tempColor);
+                            readyMessageRenderer.material.SetColor("_Color", appearColor);
 
                             // The sequence moves on when startMessage01's appear clip stops.
                             // currentTime is reset there for the blink cycle.
@@ -393,42 +393,42 @@ public class GameHUD : MonoBehaviour
                         // 1, fading in from 1 to 1.5. At 0.75 s the alpha is 0.5. This continues
                         // until a mouse release calls EndStartLevel.
                         case (int)MENUSTATE.STARTLEVEL:
-                            Color tempColor2 = Color.white;
+                            Color blinkColor = Color.white;
                             if (currentTime < 0.5f)
                             {
-                                tempColor2.a = 1;
+                                blinkColor.a = 1;
                                 currentTime += Time.deltaTime;
                             }
                             else if (currentTime < 1)
                             {
-                                tempColor2.a = Mathf.Lerp(1f, 0f, (currentTime - 0.5f) / 0.5f);
+                                blinkColor.a = Mathf.Lerp(1f, 0f, (currentTime - 0.5f) / 0.5f);
                                 currentTime += Time.deltaTime;
                             }
                             else if (currentTime < 1.5f)
                             {
-                                tempColor2.a = Mathf.Lerp(0f, 1f, (currentTime - 1) / 0.5f);
+                                blinkColor.a = Mathf.Lerp(0f, 1f, (currentTime - 1) / 0.5f);
                                 currentTime += Time.deltaTime;
                             }
                             else
                             {
-                                tempColor2.a = 1;
+                                blinkColor.a = 1;
                                 // Subtracting 1.5 keeps the overshoot, so the cycle does not
                                 // drift. 1.52 becomes 0.02 before deltaTime is added.
                                 currentTime -= 1.5f;
                                 currentTime += Time.deltaTime;
                             }
-                            readyMessageRenderer.material.SetColor("_Color", tempColor2);
+                            readyMessageRenderer.material.SetColor("_Color", blinkColor);
                             break;
                         case (int)MENUSTATE.ENDSTARTLEVEL:
-                            Color tempcolor3 = Color.white;
+                            Color fadeOutColor = Color.white;
                             // Fades from the alpha captured in EndStartLevel to 0 as the disappear
                             // clip progresses. Once that clip stops, the alpha is forced to 0.
-                            tempcolor3.a = Mathf.Lerp(stopAlpha, 0f, readyMessage.animation["disappear"].normalizedTime);
+                            fadeOutColor.a = Mathf.Lerp(stopAlpha, 0f, readyMessage.animation["disappear"].normalizedTime);
                             if (!readyMessage.animation.isPlaying)
                             {
-                                tempcolor3.a = 0;
+                                fadeOutColor.a = 0;
                             }
-                            readyMessageRenderer.material.SetColor("_Color", tempcolor3);
+                            readyMessageRenderer.material.SetColor("_Color", fadeOutColor);
                             // Teardown waits only on startMessage01's disappear clip.
                             if (!startMessage01.animation.isPlaying)
                             {
