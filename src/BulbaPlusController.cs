@@ -9,7 +9,7 @@ public class BulbaPlusController : MonoBehaviour
     /// </summary>
     public AudioClip[] jumpSound;
 
-    private int mToucheID;
+    private int mLandingCount;
 
     private bool mIsGrounded;
 
@@ -17,7 +17,7 @@ public class BulbaPlusController : MonoBehaviour
 
     void Awake()
     {
-        mToucheID = 0;
+        mLandingCount = 0;
         mIsGrounded = true;
 
         mAudio = audio;
@@ -38,7 +38,7 @@ public class BulbaPlusController : MonoBehaviour
                 if (PlayerPrefs.GetInt("FX") == 1)
                     mAudio.Play();
                 // Counts landings; nothing shown reads it.
-                mToucheID++;
+                mLandingCount++;
                 mIsGrounded = true;
             }
         }
